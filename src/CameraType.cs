@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Asset type holding a list of CameraBase entries.
+/// </summary>
+public class CameraType : ScriptableObject {
+
+	private CameraBase[] camList;
+	
+
+}

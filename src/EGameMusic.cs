@@ -1,0 +1,12 @@
+/// <summary>
+/// SOUND_MUSIC_TUTORIAL is 0 and SOUND_MUSIC_GAME4 is 5, six tracks in all.
+/// </summary>
+public enum EGameMusic
+{
+	SOUND_MUSIC_TUTORIAL,
+	SOUND_MUSIC_MENU,
+	SOUND_MUSIC_GAME1,
+	SOUND_MUSIC_GAME2,
+	SOUND_MUSIC_GAME3,
+	SOUND_MUSIC_GAME4
+}

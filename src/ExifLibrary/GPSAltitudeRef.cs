@@ -1,0 +1,13 @@
+namespace ExifLibrary
+{
+	/// <summary>
+	/// AboveSeaLevel is 0, so a default-initialized field reads as above sea level.
+	/// </summary>
+	public enum GPSAltitudeRef : byte
+	{
+		// Above sea level
+		AboveSeaLevel,
+		// Below sea level
+		BelowSeaLevel
+	}
+}

@@ -1,0 +1,9 @@
+using GooglePlayGames.BasicApi.Multiplayer;
+
+namespace GooglePlayGames.BasicApi
+{
+	/// <summary>
+	/// Handlers get the invitation together with whether to accept it automatically.
+	/// </summary>
+	public delegate void InvitationReceivedDelegate(Invitation invitation, bool shouldAutoAccept);
+}
