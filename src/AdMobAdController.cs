@@ -4,9 +4,11 @@ public class AdMobAdController : MonoBehaviour {
 
 	public static AdMobAdController controller;
 
+	private System.Action<int> onVideoReward;
+
 	/// <summary>
 	/// The first instance persists across scenes, subscribes to ad events and preloads an
-	/// interstitial; later copies destroy themselves.
+	/// interstitial and a rewarded video; later copies destroy themselves.
 	/// </summary>
 	void Awake() {
 		if(controller == null) {
@@ -14,7 +16,10 @@ public class AdMobAdController : MonoBehaviour {
 			AdmobAdAgent.OnPresentScreenInterstitial += OnPresentScreenInterstitial;
 			AdmobAdAgent.OnDismissScreenInterstitial += OnAdClosed;
 			AdmobAdAgent.OnFailedToReceiveAdInterstitial += OnFailedToReceiveAdInterstitial;
+			AdmobAdAgent.OnRewardedVideoFinished += OnRewardedVideoFinished;
+			AdmobAdAgent.OnFailedToReceiveRewardedVideo += OnFailedToReceiveRewardedVideo;
 			RequestInterstitialAd();
+			RequestRewardedVideo();
 			controller = this;
 		}
 		else if(controller != this){
@@ -30,6 +35,31 @@ public class AdMobAdController : MonoBehaviour {
 		AdmobAd.Instance().ShowInterstitialAd();
 	}
 	
+	public void RequestRewardedVideo() {
+		AdmobAd.Instance().LoadRewardedVideo();
+	}
+
+	/// <summary>
+	/// A finished video hands its reward amount to _onReward.
+	/// </summary>
+	public void DisplayRewardedVideo(System.Action<int> _onReward) {
+		onVideoReward = _onReward;
+		AdmobAd.Instance().ShowRewardedVideo();
+	}
+
+	public void OnRewardedVideoFinished(int _amount) {
+		System.Action<int> reward = onVideoReward;
+		onVideoReward = null;
+		RequestRewardedVideo();
+		if(reward != null)
+			reward(_amount);
+	}
+
+	public void OnFailedToReceiveRewardedVideo(string error) {
+		onVideoReward = null;
+		RequestRewardedVideo();
+	}
+
 	public void OnPresentScreenInterstitial() {
 		SoundManager.Instance.PauseBackgroundMusic();
 	}
@@ -51,5 +81,7 @@ public class AdMobAdController : MonoBehaviour {
 		AdmobAdAgent.OnPresentScreenInterstitial -= OnPresentScreenInterstitial;
 		AdmobAdAgent.OnDismissScreenInterstitial -= OnAdClosed;
 		AdmobAdAgent.OnFailedToReceiveAdInterstitial -= OnFailedToReceiveAdInterstitial;
+		AdmobAdAgent.OnRewardedVideoFinished -= OnRewardedVideoFinished;
+		AdmobAdAgent.OnFailedToReceiveRewardedVideo -= OnFailedToReceiveRewardedVideo;
 	}
 }

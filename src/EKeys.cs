@@ -1,5 +1,5 @@
 /// <summary>
-/// TOTAL_KEYS is 21, the count of keys above it; new keys belong before it.
+/// TOTAL_KEYS is 26, the count of keys above it; new keys belong before it.
 /// </summary>
 public enum EKeys
 {
@@ -24,5 +24,10 @@ public enum EKeys
 	KEY_TOTAL_SWAMPPLAYED,
 	KEY_TOTAL_DREAMSCOMPLETED,
 	KEY_TOTAL_DREAMSFAILED,
+	KEY_MAX_ENERGY_DREAM,
+	KEY_TOTAL_STARS,
+	KEY_TUTORIAL_STATUS,
+	KEY_PLAY_TIMES,
+	KEY_MAX_COMBO,
 	TOTAL_KEYS
 }

@@ -176,6 +176,10 @@ public class EnemyHealth : MonoBehaviour
     hitParticles.transform.position = _point;
     hitParticles.Play();
 
+    // A surviving enemy staggers; EnemyMovement sends it walking again after stopTime.
+    if (Health > 0)
+      enemyControllerRef.EnemyState = EEnemyState.ENEMY_STATE_DAMAGE;
+
     if (Health <= 0)
     {
       // Kill Count
@@ -278,25 +282,25 @@ public class EnemyHealth : MonoBehaviour
     {
       if (transform.root.tag.Equals("EnemyZom"))
       {
-        // Adds a random offset to the first clip; it relies on ZOMBIE_DIE_0 to 3 being consecutive
+        // Adds a random offset to the first clip; it relies on ENEMYDIE1 to 4 being consecutive
         // enum values.
-        EGameSfx sfx = (EGameSfx)(EGameSfx.ZOMBIE_DIE_0 + Random.Range(0, 4));
+        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_ENEMYDIE1 + Random.Range(0, 4));
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
       else if (transform.root.tag.Equals("EnemySlime"))
       {
-        EGameSfx sfx = (EGameSfx)(EGameSfx.SLIME_DIE_0 + Random.Range(0, 2));
+        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_SLIMEDIE1 + Random.Range(0, 2));
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
       else if (transform.root.tag.Equals("EnemyBat"))
       {
         // Range(0, 1) always returns 0, so only the first clip plays.
-        EGameSfx sfx = (EGameSfx)(EGameSfx.BAT_DIE_0 + Random.Range(0, 1));
+        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_BATDIE1 + Random.Range(0, 1));
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
       else if (transform.root.tag.Equals("EnemySpider"))
       {
-        EGameSfx sfx = (EGameSfx)(EGameSfx.SPIDER_DIE_0 + Random.Range(0, 1));
+        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_SPIDERDIE1 + Random.Range(0, 1));
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
     }

@@ -153,28 +153,28 @@ public class EnemyTutHealth : MonoBehaviour
             //Play the death sound for this kind of enemy.
             if (transform.root.tag.Equals("EnemyZom"))
             {
-                EGameSfx sfxRef = EGameSfx.EGAMESFX_ENEMY_ZOMBIE_DEATH_1;
+                EGameSfx sfxRef = EGameSfx.SOUND_SFX_ENEMYDIE1;
                 // Random.Range on ints excludes the maximum, so this adds 0–3. The three values
-                // after ZOMBIE_DEATH_1 must be the other zombie death sounds.
+                // after ENEMYDIE1 must be the other zombie death sounds.
                 sfxRef = sfxRef + UnityEngine.Random.Range(0, 4);
                 SoundManager.Instance.PlaySfxOneShot(sfxRef,1f);
             }
              else if (transform.root.tag.Equals("EnemySlime"))
             {
-                EGameSfx sfxRef = EGameSfx.EGAMESFX_ENEMY_SLIME_DEATH_1;
+                EGameSfx sfxRef = EGameSfx.SOUND_SFX_SLIMEDIE1;
                 sfxRef = sfxRef + UnityEngine.Random.Range(0, 2);
                 SoundManager.Instance.PlaySfxOneShot(sfxRef, 1f);
             }
             else if (transform.root.tag.Equals("EnemyBat"))
             {
-                EGameSfx sfxRef = EGameSfx.EGAMESFX_ENEMY_BAT_FLAP_1;
+                EGameSfx sfxRef = EGameSfx.SOUND_SFX_BATDIE1;
                 // Range(0, 1) always yields 0, so this sound is fixed.
                 sfxRef = sfxRef + UnityEngine.Random.Range(0, 1);
                 SoundManager.Instance.PlaySfxOneShot(sfxRef, 1f);
             }
             else if (transform.root.tag.Equals("EnemySpider"))
             {
-                EGameSfx sfxRef = EGameSfx.EGAMESFX_ENEMY_BAT_FLAP_1;
+                EGameSfx sfxRef = EGameSfx.SOUND_SFX_BATDIE1;
                 sfxRef = sfxRef + UnityEngine.Random.Range(0, 1);
                 SoundManager.Instance.PlaySfxOneShot(sfxRef, 1f);
             }

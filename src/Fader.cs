@@ -99,7 +99,7 @@ public class Fader : MonoBehaviour
         });
     }
 
-    public void FadeAndLoad(int _levelLoad, bool _useLoadingScreen)
+    public void FadeAndLoad(int _levelLoad, bool _useLoadingScreen = false)
     {
         gameObject.SetActive(true);
         if (_useLoadingScreen == true)

@@ -366,7 +366,7 @@ public class GameController : MonoBehaviour
 
     void ShowTextMode()
     {
-        if(levelBase.levelMode == ELevelMode.LEVEL_MODE_NORMAL)
+        if(levelBase.levelMode == ELevelMode.LEVEL_MODE_KILLALL)
         {
             hudControllerRef.FadeInCustomText(I2.Loc.ScriptLocalization.Get("killallenemies"));
         }
@@ -690,7 +690,7 @@ public class GameController : MonoBehaviour
 
     public bool IsGameWin()
     {
-        if(levelBase.levelMode == ELevelMode.LEVEL_MODE_NORMAL)
+        if(levelBase.levelMode == ELevelMode.LEVEL_MODE_KILLALL)
         {
             // Equality, not >=, so kills must be counted exactly once per spawned enemy.
             if (totalKillCount == totalSpawnCount)
@@ -753,7 +753,7 @@ public class GameController : MonoBehaviour
 
     public void GameWin()
     {
-        if(levelBase.levelMode == ELevelMode.LEVEL_MODE_NORMAL)
+        if(levelBase.levelMode == ELevelMode.LEVEL_MODE_KILLALL)
         {
             if (totalKillCount == totalSpawnCount)
             {

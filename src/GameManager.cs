@@ -118,8 +118,8 @@ public class GameManager : MonoBehaviour {
 	public void StartGameMusic() {
 		
 		// Menu scenes get menu music; every other scene gets the session's random track.
-		if(CurrentLevelId == (int)ELevels.SC_MainMenu ||
-		   CurrentLevelId == (int)ELevels.SC_LoseMenu) { //Menu
+		if(CurrentLevelId == (int)EScenes.SCENE_MAINMENU ||
+		   CurrentLevelId == (int)EScenes.SCENE_NONE) { //Menu (no lose-menu scene: SCENE_NONE is no build index)
 			
 			if(PlayerPrefsPlus.Instance.GetBool(EKeys.KEY_MUSIC.ToString()))
 				SoundManager.Instance.PlayBackgroundMusic(EGameMusic.SOUND_MUSIC_MENU);
@@ -163,14 +163,14 @@ public class GameManager : MonoBehaviour {
 	
 	#region Init/Reset
 	/// <summary>
-	/// Managers reset first and PlayerPrefsPlus last.
+	/// Managers reset first and PlayerPrefsPlus last; then the first launch is marked done.
 	/// </summary>
 	public void ResetAllNewUser() {
 		InventoryManagerRef.ResetAll();
 		LevelManagerRef.ResetAllLevels();
 		AchievementsManagerRef.ResetAll();
 		PlayerPrefsPlus.Instance.ResetAll();
-		
+		PlayerPrefsPlus.Instance.SetBool(EKeys.KEY_FIRST_LAUNCH_DONE.ToString(), true);
 	}
 	
 	public void ResetAllOldUser() {

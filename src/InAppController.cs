@@ -159,6 +159,7 @@ public class InAppController : MonoBehaviour
 
     public void onFreeGoldsClicked()
     {
+        AdMobAdController.controller.DisplayRewardedVideo(onFreeGoldsReward);
     }
 
     /// <summary>
@@ -184,6 +185,7 @@ public class InAppController : MonoBehaviour
 
     public void onFreeCandiesClicked()
     {
+        AdMobAdController.controller.DisplayRewardedVideo(onFreeCandiesReward);
     }
 
     /// <summary>

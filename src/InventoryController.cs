@@ -401,7 +401,7 @@ public class InventoryController : MonoBehaviour
 				// price of 0 or less passes.
 				int totalCoinsOrCandy = 0;
 
-				if (InventoryList[currGunIndex].currencyType == ECurrencyType.CURRENCY_TYPE_COIN)
+				if (InventoryList[currGunIndex].currencyType == ECurrencyType.CURRENCY_TYPE_GOLDCOIN)
 				{
 					totalCoinsOrCandy = PlayerPrefsPlus.Instance.GetInt(EKeys.KEY_TOTAL_GOLDCOIN.ToString());
 				}
@@ -421,7 +421,7 @@ public class InventoryController : MonoBehaviour
 					
 					totalCoinsOrCandy -= InventoryList[currGunIndex].GunPrice;
 					
-					if (InventoryList[currGunIndex].currencyType == ECurrencyType.CURRENCY_TYPE_COIN)
+					if (InventoryList[currGunIndex].currencyType == ECurrencyType.CURRENCY_TYPE_GOLDCOIN)
 					{
 						//Save the new total coins left.
 						totalGoldCoins.text = totalCoinsOrCandy.ToString();
@@ -480,7 +480,7 @@ public class InventoryController : MonoBehaviour
 		canvasMessage.SetActive(false);
 		
 		//Open Buy Shop Scene.
-		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_BUY, false);
+		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_INAPP, false);
 	}
 
 	public void NoFundsNoClicked()
@@ -506,7 +506,7 @@ public class InventoryController : MonoBehaviour
 		}		
 		
 		//Open MenuMain.
-		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAIN, false);
+		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, false);
 	}	
 	//--------------------------//	
 }

@@ -207,7 +207,7 @@ public class InventoryManager : MonoBehaviour {
         for (int i = 0; i < inventoryAsset.InventoryList.Length; i++)
         { 
             // set all guns damage 
-            if (inventoryAsset.InventoryList[i].GunId == EGuns.GUN_STANDARD_HANDGUN)
+            if (inventoryAsset.InventoryList[i].GunId == EGuns.GUN_COSMIC_ZAPPER)
             {
                 // Every gun restarts at upgrade level 1 with a damage increment of 1. Only the
                 // base damage and the upgrade price differ per gun.
@@ -414,7 +414,7 @@ public class InventoryManager : MonoBehaviour {
         for (int i = 0; i < inventoryAsset.InventoryList.Length; i++)
         {
             // set all guns damage 
-            if (inventoryAsset.InventoryList[i].GunId == EGuns.GUN_STANDARD_HANDGUN)
+            if (inventoryAsset.InventoryList[i].GunId == EGuns.GUN_COSMIC_ZAPPER)
             {
                 inventoryAsset.InventoryList[i].GunDamageLevel = 1;
                 inventoryAsset.InventoryList[i].GunDamageCurrent = 5;

@@ -52,8 +52,7 @@ public class PlayerPrefsPlus : MonoBehaviour{
             Instance = this;
 
             // A missing key reads as false, so defaults are written on first launch. SetupDatabase
-            // stores this key as "false", so the defaults are written again each launch until
-            // other code sets it true.
+            // stores this key as "false"; GameManager's new-user reset marks it true when done.
             if(!GetBool(EKeys.KEY_FIRST_LAUNCH_DONE.ToString()))
             {
                 SetupDatabase();
@@ -186,23 +185,23 @@ public class PlayerPrefsPlus : MonoBehaviour{
     }
 
     /// <summary>
-    /// Walks every EKeys value from 0 to KEY_COUNT, so the enum must stay contiguous from 0 with
-    /// KEY_COUNT last. Energy keys get 1, stars 100, sound and tutorial true, first launch false;
-    /// every other key gets 0.
+    /// Walks every EKeys value from 0 to TOTAL_KEYS, so the enum must stay contiguous from 0 with
+    /// TOTAL_KEYS last. Dream keys get 1, stars 100, sound, ads and tutorial true, first launch
+    /// false; every other key gets 0.
     /// </summary>
     public void ResetAll()
     {
-        int count = (int)EKeys.KEY_COUNT;
+        int count = (int)EKeys.TOTAL_KEYS;
 
         for(int i = 0; i < count; i++)
         {
-            if(i == (int)EKeys.KEY_ENERGY_DREAM || i == (int)EKeys.KEY_MAX_ENERGY_DREAM)
+            if(i == (int)EKeys.KEY_CURRENT_DREAM || i == (int)EKeys.KEY_MAX_ENERGY_DREAM)
             {
                 SetString(((EKeys)i).ToString(), "1");
             } else if(i == (int)EKeys.KEY_TOTAL_STARS)
             {
                 SetString(((EKeys)i).ToString(), "100");
-            } else if(i == (int)EKeys.KEY_SFX || i ==(int)EKeys.KEY_MUSIC)
+            } else if(i == (int)EKeys.KEY_SFX || i ==(int)EKeys.KEY_MUSIC || i == (int)EKeys.KEY_SHOW_ADS)
             {
                 SetString(((EKeys)i).ToString(), "true");
             } else if(i == (int)EKeys.KEY_FIRST_LAUNCH_DONE)
@@ -236,17 +235,17 @@ public class PlayerPrefsPlus : MonoBehaviour{
     /// </summary>
     public void SetupDatabase()
     {
-        int count = (int)EKeys.KEY_COUNT;
+        int count = (int)EKeys.TOTAL_KEYS;
 
         for(int i = 0; i < count; i++)
         {
-            if(i == (int)EKeys.KEY_ENERGY_DREAM || i == (int)EKeys.KEY_MAX_ENERGY_DREAM)
+            if(i == (int)EKeys.KEY_CURRENT_DREAM || i == (int)EKeys.KEY_MAX_ENERGY_DREAM)
             {
                 SetString(((EKeys)i).ToString(), "1");
             } else if(i == (int)EKeys.KEY_TOTAL_STARS)
             {
                 SetString(((EKeys)i).ToString(), "100");
-            } else if(i == (int)EKeys.KEY_SFX || i ==(int)EKeys.KEY_MUSIC)
+            } else if(i == (int)EKeys.KEY_SFX || i ==(int)EKeys.KEY_MUSIC || i == (int)EKeys.KEY_SHOW_ADS)
             {
                 SetString(((EKeys)i).ToString(), "true");
             } else if(i == (int)EKeys.KEY_FIRST_LAUNCH_DONE)
@@ -272,7 +271,7 @@ public class PlayerPrefsPlus : MonoBehaviour{
     /// </summary>
     public void DisplayAll()
     {
-        int count = (int)EKeys.KEY_COUNT;
+        int count = (int)EKeys.TOTAL_KEYS;
         for(int i = 0; i < count; i++)
         {
             Debug.Log(((EKeys)i).ToString() + " " + GetString(((EKeys)i).ToString()));

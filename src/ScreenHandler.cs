@@ -44,7 +44,7 @@ public class ScreenHandler : MonoBehaviour
     {
         for (int i = 0; i < canvasObj.Length; i++)
         {
-            if (i == (int)EResult.ESCORE || i == (int)EResult.ECONTROL)
+            if (i == (int)EResult.CANVAS_GAMEHUD || i == (int)EResult.CANVAS_TOUCHCONTROLS)
             {
                 canvasObj[i].SetActive(true);
             }
@@ -56,14 +56,14 @@ public class ScreenHandler : MonoBehaviour
     /// </summary>
     public void ShowPause()
     {
-        canvasObj[(int)EResult.EPAUSE].SetActive(true);
+        canvasObj[(int)EResult.CANVAS_PAUSE].SetActive(true);
         SoundManager.Instance.PauseAll();
         GameManager.Instance.PauseGame();
     }
 
     public void ExitPause()
     {
-        canvasObj[(int)EResult.EPAUSE].SetActive(false);
+        canvasObj[(int)EResult.CANVAS_PAUSE].SetActive(false);
         GameManager.Instance.ResumeGame();
         if (PlayerPrefsPlus.Instance.GetBool(EKeys.KEY_MUSIC.ToString()))
             SoundManager.Instance.ResumeAll();
@@ -92,8 +92,8 @@ public class ScreenHandler : MonoBehaviour
         if (PlayerPrefsPlus.Instance.GetBool(EKeys.KEY_SFX.ToString()))
             SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1.0f);
 
-        // Yes reloads the game scene; No returns to the menu.
-        Fader.Instance.FadeAndLoad(EGameScene.EGAME_SCENE_GAME, false);
+        // Yes opens the map (next mission, or a retry); No returns to the menu.
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAPSELECTION, false);
     }
 
     public void NoClicked()
@@ -101,7 +101,7 @@ public class ScreenHandler : MonoBehaviour
         if (PlayerPrefsPlus.Instance.GetBool(EKeys.KEY_SFX.ToString()))
             SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1.0f);
 
-        Fader.Instance.FadeAndLoad(EGameScene.EGAME_SCENE_MENU, false);
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, false);
     }
 
     public void ShowAchievementLeaderboard()

@@ -84,6 +84,6 @@ public class SplashController : MonoBehaviour {
 
         // The click sound plays only when the SFX setting is on; the scene then fades to the
         // tutorial.
-        Fader.Instance.FadeAndLoad(EScene.TUTORIAL_SCENE, false);
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_TUTORIAL, false);
     }
 }
