@@ -113,6 +113,7 @@ public class PlayerExperience : MonoBehaviour
         // value.
         int level = PlayerPrefsPlus.Instance.GetInt(EKeys.KEY_PLAYER_LEVEL.ToString()) + 1;
         PlayerPrefsPlus.Instance.SetInt(EKeys.KEY_PLAYER_LEVEL.ToString(), level);
+        GameManager.Instance.InventoryManagerRef.UnlockInventory();
         gameControllerRef.hudControllerRef.FadeInCustomText(I2.Loc.ScriptLocalization.Get("levelup"));
         textLevel.text = I2.Loc.ScriptLocalization.Get("levelinfo") + " " + PlayerPrefsPlus.Instance.GetInt(EKeys.KEY_PLAYER_LEVEL.ToString());
 

@@ -18,7 +18,7 @@ namespace UnityEngine
 		List<KeyValuePair<string, object>> parameters;
 		List<KeyValuePair<float, string>> pending;	// scaled time due, method
 
-		// Host side: when the game sets `parameter` (trigger, bool true, any int or float), `delay`
+		// Host side: when the game sets `parameter` (trigger, bool true, any int), `delay`
 		// scaled seconds later the animator calls gameObject.SendMessage(methodName).
 		public void AddEvent(string parameter, string methodName, float delay = 0f)
 		{

@@ -14,17 +14,12 @@ namespace UnityEngine
 
 		public static SystemLanguage systemLanguage => EngineHost.SystemLanguage;
 		public static NetworkReachability internetReachability => EngineHost.Reachability;
-		public static int loadedLevel => EngineHost.SceneIndex;
-		public static string loadedLevelName => EngineHost.SceneName;
 
 		public static void LoadLevel(int index) => EngineHost.RequestLoad(index);
-		public static void LoadLevel(string name) => EngineHost.RequestLoad(EngineHost.SceneIndexOf(name));
 		public static AsyncOperation LoadLevelAsync(int index) => EngineHost.RequestLoad(index);
-		public static AsyncOperation LoadLevelAsync(string name) => EngineHost.RequestLoad(EngineHost.SceneIndexOf(name));
 
 		public static void OpenURL(string url) => EngineHost.Record("OpenURL " + url);
-		public static void CaptureScreenshot(string filename) => EngineHost.Record("CaptureScreenshot " + filename);
-		public static void CaptureScreenshot(string filename, int superSize) => CaptureScreenshot(filename);
+		public static void CaptureScreenshot(string filename, int superSize = 0) => EngineHost.Record("CaptureScreenshot " + filename);
 	}
 
 	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }

@@ -12,7 +12,7 @@ namespace UnityEngine
 	{
 		const BindingFlags Fields = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly;
 
-		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation, Transform parent)
+		internal static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
 			var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -51,7 +51,6 @@ namespace UnityEngine
 				}
 				root = (GameObject)map[source];
 				root.name = source.name + "(Clone)";
-				if (parent != null) root.transform.SetParent(parent, position.HasValue);
 				if (position.HasValue) root.transform.position = position.Value;
 				if (rotation.HasValue) root.transform.rotation = rotation.Value;
 			}

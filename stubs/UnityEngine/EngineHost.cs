@@ -192,21 +192,14 @@ namespace UnityEngine
 			return op;
 		}
 
-		internal static int SceneIndexOf(string name) => scenes.Where(s => s.Value.name == name).Select(s => s.Key).DefaultIfEmpty(-1).First();
-
 		static void LoadPending()
 		{
-			if (pendingOps.Exists(o => !o.allowSceneActivation))
-			{
-				foreach (AsyncOperation o in pendingOps) o.progress = 0.9f;
-				return;
-			}
 			int index = pendingScene;
 			pendingScene = -1;
 			foreach (GameObject go in objects.ToArray())
 				if (!go.destroyed && go.transform.parent == null && !go.keep) DestroyNow(go, true);
 			BuildScene(index);
-			foreach (AsyncOperation o in pendingOps) { o.progress = 1f; o.isDone = true; }
+			foreach (AsyncOperation o in pendingOps) o.isDone = true;
 			pendingOps.Clear();
 			foreach (GameObject go in objects.ToArray())
 				if (go.activeInHierarchy)
@@ -219,7 +212,6 @@ namespace UnityEngine
 		{
 			if (!scenes.TryGetValue(index, out var scene)) throw new ArgumentException("No scene registered with build index " + index);
 			SceneIndex = index;
-			Time.levelLoadTime = Time.now;
 			building = true;
 			try { scene.build(); }
 			finally { building = false; }

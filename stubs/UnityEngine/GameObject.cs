@@ -28,7 +28,6 @@ namespace UnityEngine
 		public int layer { get; set; }
 		public bool activeSelf => isActive;
 		public bool activeInHierarchy => isActive && (tr.parent == null || tr.parent.gameObject.activeInHierarchy);
-		public bool CompareTag(string tag) => this.tag == tag;
 
 		public void SetActive(bool value)
 		{
@@ -41,7 +40,7 @@ namespace UnityEngine
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type type)
 		{
-			if (type == typeof(Transform) && tr != null) return tr;
+			if (tr != null && typeof(Transform).IsAssignableFrom(type) && type.IsInstanceOfType(tr)) return tr;
 			foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
 				foreach (Type req in new[] { r.m_Type0, r.m_Type1, r.m_Type2 })
 					if (req != null && GetComponent(req) == null) AddComponent(req);
@@ -92,7 +91,5 @@ namespace UnityEngine
 			if (!received && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
-
-
 	}
 }

@@ -106,6 +106,7 @@ namespace UnityEngine
 				if (result is IEnumerator routine && c is MonoBehaviour mb) mb.StartCoroutine(routine);
 			}
 			catch (TargetInvocationException e) { EngineHost.Report(e.InnerException); }
+			catch (ArgumentException e) { EngineHost.Report(e); }
 			return true;
 		}
 	}

@@ -1,4 +1,4 @@
-// Stand-in for Unity's RectTransform: a UI transform with an anchored position and a size.
+// Stand-in for Unity's RectTransform: a UI transform; its anchored position is its local x, y.
 namespace UnityEngine
 {
 	public class RectTransform : Transform
@@ -8,6 +8,5 @@ namespace UnityEngine
 			get { return localPosition; }
 			set { localPosition = new Vector3(value.x, value.y, localPosition.z); }
 		}
-		public Vector2 sizeDelta { get; set; } = new Vector2(100f, 100f);
 	}
 }

@@ -28,9 +28,6 @@ namespace UnityEngine
 		internal static void CancelInvoke(MonoBehaviour owner, string method) =>
 			invokes.RemoveAll(c => c.owner == (object)owner && (method == null || c.method == method));
 
-		internal static bool IsInvoking(MonoBehaviour owner, string method) =>
-			invokes.Exists(c => c.owner == (object)owner && (method == null || c.method == method));
-
 		/// <summary>Calls the invokes that are due (they go on while the object is inactive, as in Unity).</summary>
 		internal static void RunInvokes()
 		{
@@ -47,15 +44,15 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine, string methodName)
+		internal static Coroutine Start(MonoBehaviour owner, IEnumerator routine)
 		{
 			if (routine == null) throw new NullReferenceException("routine is null");
 			if (!owner.gameObject.activeInHierarchy)
 			{
-				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
+				Debug.LogError("Coroutine couldn't be started because the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, routine = routine, methodName = methodName };
+			var co = new Coroutine { owner = owner, routine = routine };
 			co.stack.Push(routine);
 			coroutines.Add(co);
 			Step(co);

@@ -3,21 +3,19 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		internal static double now, unscaledNow, levelLoadTime;
+		internal static double now, unscaledNow;
 
 		public static float time => (float)now;
 		public static float deltaTime { get; internal set; }
 		public static float timeScale { get; set; } = 1f;
-		public static float unscaledTime => (float)unscaledNow;
 		public static float unscaledDeltaTime { get; internal set; }
 		public static float realtimeSinceStartup => (float)unscaledNow;
-		public static float timeSinceLevelLoad => (float)(now - levelLoadTime);
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static int frameCount { get; internal set; }
+		internal static int frameCount;
 
 		internal static void Reset()
 		{
-			now = unscaledNow = levelLoadTime = 0;
+			now = unscaledNow = 0;
 			deltaTime = unscaledDeltaTime = 0f;
 			timeScale = 1f;
 			frameCount = 0;

@@ -1,5 +1,5 @@
-// Stand-in for Unity's yield instructions: Coroutine, WaitForSeconds (scaled time), WaitForEndOfFrame,
-// WaitForFixedUpdate and AsyncOperation (a scene load in progress).
+// Stand-in for Unity's yield instructions: Coroutine, WaitForSeconds (scaled time) and AsyncOperation
+// (a scene load in progress).
 using System.Collections;
 using System.Collections.Generic;
 
@@ -13,22 +13,15 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
 
-	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
-
 	public class AsyncOperation : YieldInstruction
 	{
 		public bool isDone { get; internal set; }
-		public float progress { get; internal set; }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
 		internal IEnumerator routine;
-		internal string methodName;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal bool done;
 		internal int resumeFrame;

@@ -19,12 +19,6 @@ public class AdmobAd
 		return instance;
 	}
 
-	static void Record(string what)
-	{
-		EngineHost.Records.Add("Ad " + what);
-		Console.WriteLine("[plugin] Ad " + what);
-	}
-
 	// The test-ad flag only picks test ads on a device.
 	public void LoadInterstitialAd(bool isTesting)
 	{
@@ -38,7 +32,7 @@ public class AdmobAd
 			return;
 		}
 		interstitialLoaded = false;
-		Record("Interstitial");
+		EngineHost.Record("Ad Interstitial");
 		AdmobAdAgent.PresentScreenInterstitial();
 		AdmobAdAgent.DismissScreenInterstitial();
 	}
@@ -55,7 +49,7 @@ public class AdmobAd
 			return;
 		}
 		rewardedVideoLoaded = false;
-		Record("RewardedVideo " + RewardAmount);
+		EngineHost.Record("Ad RewardedVideo " + RewardAmount);
 		AdmobAdAgent.RewardedVideoFinished(RewardAmount);
 	}
 }

@@ -17,9 +17,7 @@ namespace Billing
 		/// <summary>done(true, productId) when paid; done(false, "payment declined") otherwise.</summary>
 		public static void Purchase(string productId, Action<bool, string> done)
 		{
-			string record = "Purchase " + productId + (PayForTests ? " paid" : " declined");
-			EngineHost.Records.Add(record);
-			Console.WriteLine("[plugin] " + record);
+			EngineHost.Record("Purchase " + productId + (PayForTests ? " paid" : " declined"));
 			if (!PayForTests) {
 				done(false, "payment declined");
 				return;

@@ -20,15 +20,17 @@ namespace DG.Tweening
 
 		internal abstract float Duration { get; }
 		internal float Full { get { return delay + Duration; } }
+		// Reached the end, allowing for the rounding of summed frame times.
+		internal bool AtEnd(float time) { return time >= Full - 1e-4f; }
 
 		// Puts the tween at `time` seconds after it was started (its delay included).
 		internal void Goto(float time)
 		{
 			if (completed || time < delay) return;
 			float d = Duration;
-			float t = d > 0f ? Mathf.Clamp01((time - delay) / d) : 1f;
+			float t = d > 0f && !AtEnd(time) ? Mathf.Clamp01((time - delay) / d) : 1f;
 			Apply(Eased(t), Mathf.Min(time - delay, d));
-			if (time >= Full) {
+			if (AtEnd(time)) {
 				completed = true;
 				if (onComplete != null) onComplete();
 			}
@@ -85,7 +87,7 @@ namespace DG.Tweening
 		// positions in seconds.
 		internal override void Apply(float easedT, float localTime)
 		{
-			if (localTime >= Duration) localTime = float.MaxValue;   // the end: every item completes
+			if (AtEnd(localTime + delay)) localTime = float.MaxValue;   // the end: every item completes
 			foreach (var i in items.ToArray())
 				if (localTime >= i.Key) i.Value.Goto(localTime - i.Key);
 		}
@@ -131,7 +133,7 @@ namespace DG.Tweening
 				var tweener = t as Tweener;
 				if (tweener != null && tweener.TargetGone) { tweens.Remove(t); continue; }
 				t.elapsed += Time.deltaTime;
-				if (t.elapsed >= t.Full) tweens.Remove(t);
+				if (t.AtEnd(t.elapsed)) tweens.Remove(t);
 				t.Goto(t.elapsed);
 			}
 		}

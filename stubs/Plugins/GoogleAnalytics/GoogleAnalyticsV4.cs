@@ -1,15 +1,19 @@
 // Stands in for Google Analytics for Unity (GoogleAnalyticsV4, EventHitBuilder): an event hit is recorded
 // in EngineHost.Records as "Analytics <category> <action> <label> <value>" and printed, instead of sent.
-using System;
 using UnityEngine;
 
 public class GoogleAnalyticsV4 : MonoBehaviour
 {
+	// The tracker object lives for the whole session, across scene loads.
+	void Awake()
+	{
+		DontDestroyOnLoad(gameObject);
+	}
+
 	public void LogEvent(EventHitBuilder builder)
 	{
 		string hit = "Analytics " + builder.category + " " + builder.action + " " + builder.label + " " + builder.value;
-		EngineHost.Records.Add(hit);
-		Console.WriteLine("[plugin] " + hit);
+		EngineHost.Record(hit);
 	}
 }
 

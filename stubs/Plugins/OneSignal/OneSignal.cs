@@ -1,6 +1,5 @@
 // Stands in for the OneSignal push notification SDK: Init registers the app, recorded in
 // EngineHost.Records as "OneSignal.Init <appId> <googleProjectNumber>". No notification arrives here.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -10,8 +9,6 @@ public static class OneSignal
 
 	public static void Init(string appId, string googleProjectNumber, NotificationReceived inNotificationDelegate)
 	{
-		string record = "OneSignal.Init " + appId + " " + googleProjectNumber;
-		EngineHost.Records.Add(record);
-		Console.WriteLine("[plugin] " + record);
+		EngineHost.Record("OneSignal.Init " + appId + " " + googleProjectNumber);
 	}
 }
