@@ -45,7 +45,8 @@ public static class TutorialScene
 		left.gameObject.SetActive(false);
 		var right = Build.Img("RightScreen", canvas.transform);
 		right.gameObject.SetActive(false);
-		var healthSlider = WorldScenes.Bar("HealthSlider", canvas.transform);
+		Image fill;
+		var healthSlider = WorldScenes.Bar("HealthSlider", canvas.transform, out fill);
 		var damageImage = Build.Img("DamageImage", canvas.transform);
 		damageImage.color = Color.clear;
 		var controls = Build.Canvas("CanvasTouchControls");

@@ -97,7 +97,7 @@ public static class WorldScenes
 	// The attack clip's hit event, each time the looping clip plays (every second) while the enemy attacks.
 	internal static void AttackEvent(Animator animator)
 	{
-		Build.Add<LoopingClipEvent>(animator.gameObject, "animator", animator, "parameter", "isAttack", "method", "OnAttackDone", "period", 1f);
+		animator.AddEvent("isAttack", "OnAttackDone", 1f, true);
 	}
 
 	// The floating health bar over an enemy: a slider and its fill.
@@ -105,9 +105,7 @@ public static class WorldScenes
 	{
 		var canvas = Build.UI("HealthCanvas", parent);
 		canvas.transform.localPosition = new Vector3(0f, 2.2f, 0f);
-		var bar = Build.UI("HealthBar", canvas.transform);
-		fill = Build.Img("Fill", bar.transform);
-		return Build.Add<Slider>(bar, "interactable", false);
+		return Bar("HealthBar", canvas.transform, out fill);
 	}
 
 	internal static ParticleSystem Particle(string name, Transform parent, bool active = true)
@@ -115,9 +113,9 @@ public static class WorldScenes
 		return Build.Go(name, parent, null, active).AddComponent<ParticleSystem>();
 	}
 
-	internal static GameObject At(string name, Transform parent, Vector3 position, string tag = null, bool active = true)
+	internal static GameObject At(string name, Transform parent, Vector3 position, string tag = null)
 	{
-		var go = Build.Go(name, parent, tag, active);
+		var go = Build.Go(name, parent, tag);
 		go.transform.position = position;
 		return go;
 	}
@@ -131,10 +129,10 @@ public static class WorldScenes
 		return root.AddComponent<RootPoint>();
 	}
 
-	internal static Slider Bar(string name, Transform parent)
+	internal static Slider Bar(string name, Transform parent, out Image fill)
 	{
 		var bar = Build.UI(name, parent);
-		Build.Img("Fill", bar.transform);
+		fill = Build.Img("Fill", bar.transform);
 		return Build.Add<Slider>(bar, "interactable", false);
 	}
 
@@ -189,9 +187,9 @@ public static class WorldScenes
 
 		var enemyPoints = Points("EnemySpawnPoints", new Vector3(-10f, 0f, 12f), new Vector3(10f, 0f, 12f), new Vector3(0f, 0f, 16f), new Vector3(-14f, 0f, 2f), new Vector3(14f, 0f, 2f));
 		var bossPoints = Points("BossSpawnPoints", new Vector3(0f, 0f, 18f), new Vector3(-12f, 0f, 14f));
-		// The player stands where it spawns, so the pickups lie within its reach.
+		// Ammo lies within reach of the spawn point; the health pickup waits a few steps away.
 		var ammoPoints = Points("AmmoSpawnPoints", new Vector3(1f, 0f, 0f), new Vector3(-1f, 0f, 0f));
-		var healthPoints = Points("HealthSpawnPoints", new Vector3(0f, 0f, 1f), new Vector3(0f, 0f, -1f));
+		var healthPoints = Points("HealthSpawnPoints", new Vector3(-4f, 0f, 3f), new Vector3(4f, 0f, 3f));
 		var playerSpawn = At("PlayerSpawnPoint", null, Vector3.zero);
 
 		// Particles the level plays on the player.
@@ -204,8 +202,9 @@ public static class WorldScenes
 		var ui = Build.UI("UI");
 		var hud = Build.Canvas("CanvasGameHUD", ui.transform);
 		hud.SetActive(false);
-		var healthSlider = Bar("HealthSlider", hud.transform);
-		var xpSlider = Bar("ExperienceSlider", hud.transform);
+		Image fill;
+		var healthSlider = Bar("HealthSlider", hud.transform, out fill);
+		var xpSlider = Bar("ExperienceSlider", hud.transform, out fill);
 		var textLevel = Build.Label("TextLevel", hud.transform);
 		var damageImage = Build.Img("DamageImage", hud.transform);
 		damageImage.color = Color.clear;
@@ -231,7 +230,6 @@ public static class WorldScenes
 
 		var win = Build.Canvas("CanvasWin", ui.transform);
 		win.SetActive(false);
-		Build.Label("TextTitle", win.transform, "Dream Completed");
 		var textGold = Build.Label("TextGoldCoins", win.transform);
 		var textCandy = Build.Label("TextCandy", win.transform);
 		var textXp = Build.Label("TextXp", win.transform);
@@ -247,7 +245,9 @@ public static class WorldScenes
 
 		var lose = Build.Canvas("CanvasLose", ui.transform);
 		lose.SetActive(false);
-		Build.Label("TextTitle", lose.transform, "Dream Failed");
+		// The boogeyman gloats over a lost dream, in one of his lines (the terms' text in the current language).
+		Build.Add<BoogeymanDialogue>(lose, "textPop", Build.Label("TextBoogeyman", lose.transform),
+			"dialogues", new[] { I2.Loc.ScriptLocalization.Get("dialogue_boogeyman_1"), I2.Loc.ScriptLocalization.Get("dialogue_boogeyman_2"), I2.Loc.ScriptLocalization.Get("dialogue_boogeyman_3") });
 		Build.Button("ButtonYes", lose.transform, screens.YesClicked);
 		Build.Button("ButtonNo", lose.transform, screens.NoClicked);
 		Build.Button("ButtonLeaderboard", lose.transform, screens.ShowScoreLeaderboard);
@@ -326,7 +326,7 @@ public static class WorldScenes
 		Build.Go("MessagePool").AddComponent<MessagePool>();
 		Build.Go("ObjectPoolManager").AddComponent<ObjectPoolManager>();
 
-		// The world's own dressing: its ambient particles and the dream's exit door (opened by nothing yet).
+		// The world's own dressing: its ambient particles, and the exit door whose trigger announces the next level.
 		var ambient = Build.Go("AmbientParticles");
 		var dust = Particle("AmbientDust", ambient.transform, false);
 		Build.Add<ParticleSorting>(dust.gameObject, "particleSystem", dust);
@@ -364,30 +364,5 @@ public static class WorldScenes
 	{
 		return Build.Add<SwitchImage>(button.gameObject, "State", state, "currSprite", button.GetComponent<Image>(),
 			"spriteOn", Build.Sprite(state + "_On"), "spriteOff", Build.Sprite(state + "_Off"));
-	}
-}
-
-// A looping clip's animation event: sent every `period` scaled seconds while the animator's bool stays set.
-// (The Animator stand-in's AddEvent sends an event once per setting, as a clip that plays once would.)
-public class LoopingClipEvent : MonoBehaviour
-{
-	public Animator animator;
-	public string parameter, method;
-	public float period = 1f;
-	float elapsed;
-
-	void Update()
-	{
-		if (!animator.GetBool(parameter))
-		{
-			elapsed = 0f;
-			return;
-		}
-		elapsed += Time.deltaTime;
-		if (elapsed >= period)
-		{
-			elapsed -= period;
-			gameObject.SendMessage(method);
-		}
 	}
 }

@@ -9,22 +9,25 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		// The host's event table, as a clip's animation events: parameter, method, delay.
+		// The host's event table, as a clip's animation events: parameter, method, delay, looping.
 		// Replaced (never changed in place) by AddEvent, so a copy may share it.
 		string[] eventParameters = new string[0];
 		string[] eventMethods = new string[0];
 		float[] eventDelays = new float[0];
+		bool[] eventLoops = new bool[0];
 
 		List<KeyValuePair<string, object>> parameters;
-		List<KeyValuePair<float, string>> pending;	// scaled time due, method
+		List<KeyValuePair<float, int>> pending;	// scaled time due, event index
 
 		// Host side: when the game sets `parameter` (trigger, bool true, any int), `delay`
-		// scaled seconds later the animator calls gameObject.SendMessage(methodName).
-		public void AddEvent(string parameter, string methodName, float delay = 0f)
+		// scaled seconds later the animator calls gameObject.SendMessage(methodName). A looping
+		// clip sends it again every `delay` seconds while its bool stays true.
+		public void AddEvent(string parameter, string methodName, float delay = 0f, bool loop = false)
 		{
 			eventParameters = Append(eventParameters, parameter);
 			eventMethods = Append(eventMethods, methodName);
 			eventDelays = Append(eventDelays, delay);
+			eventLoops = Append(eventLoops, loop);
 		}
 
 		static T[] Append<T>(T[] items, T item)
@@ -63,26 +66,31 @@ namespace UnityEngine
 			if (parameters == null) parameters = new List<KeyValuePair<string, object>>();
 			parameters.RemoveAll(p => p.Key == name);
 			parameters.Add(new KeyValuePair<string, object>(name, value));
+			if (pending != null) pending.RemoveAll(e => eventLoops[e.Value] && eventParameters[e.Value] == name);
 			if (!fires) return;
 			for (int i = 0; i < eventParameters.Length; i++)
 			{
 				if (eventParameters[i] != name) continue;
-				if (pending == null) pending = new List<KeyValuePair<float, string>>();
-				pending.Add(new KeyValuePair<float, string>(Time.time + eventDelays[i], eventMethods[i]));
+				if (pending == null) pending = new List<KeyValuePair<float, int>>();
+				pending.Add(new KeyValuePair<float, int>(Time.time + eventDelays[i], i));
 			}
 		}
 
 		internal override void EngineUpdate()
 		{
 			if (pending == null || pending.Count == 0) return;
-			var due = new List<string>();
+			var due = new List<int>();
 			for (int i = 0; i < pending.Count; i++)
 			{
 				if (pending[i].Key > Time.time) continue;
 				due.Add(pending[i].Value);
 				pending.RemoveAt(i--);
 			}
-			foreach (var method in due) gameObject.SendMessage(method);
+			foreach (var e in due)
+			{
+				if (eventLoops[e]) pending.Add(new KeyValuePair<float, int>(Time.time + eventDelays[e], e));
+				gameObject.SendMessage(eventMethods[e]);
+			}
 		}
 	}
 }
