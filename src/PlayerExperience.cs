@@ -132,9 +132,11 @@ public class PlayerExperience : MonoBehaviour
     /// </summary>
     void SetSlider()
     {
-        ExperienceCurrent = _expToAdd;
-        PlayerPrefsPlus.Instance.SetFloat(EKeys.KEY_PLAYER_EXPERIENCE_CURRENT.ToString(), ExperienceCurrent);
+        // Cleared before the reassignment, which may level up again and carry a new overflow.
+        float carried = _expToAdd;
         _expToAdd = 0;
+        ExperienceCurrent = carried;
+        PlayerPrefsPlus.Instance.SetFloat(EKeys.KEY_PLAYER_EXPERIENCE_CURRENT.ToString(), ExperienceCurrent);
     }
 
 }

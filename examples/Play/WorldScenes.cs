@@ -265,7 +265,7 @@ public static class WorldScenes
 		// The achievement pop-up: its animator's hide clip ends in HideNotifDone.
 		var notifications = Build.Canvas("CanvasNotification", ui.transform);
 		var quest = Build.UI("QuestNotification", notifications.transform);
-		quest.AddComponent<Animator>().AddEvent("HideState", "HideNotifDone", 0.5f);
+		quest.AddComponent<Animator>().AddEvent("HideState", "HideNotifDone", 0.05f);
 		Build.Add<QuestNotificationHandler>(quest, "notificationAchievedText", Build.Label("TextNotification", quest.transform));
 		var notificationHud = Build.Add<NotificationHudController>(ui, "questNotificationHandlerObj", quest);
 
