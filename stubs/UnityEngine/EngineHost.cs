@@ -22,12 +22,20 @@ namespace UnityEngine
 		public static string SceneName => scenes.TryGetValue(SceneIndex, out var s) ? s.name : "";
 		/// <summary>Every live scene object, active or not (kept ones included), in creation order.</summary>
 		public static IEnumerable<GameObject> Objects => objects.ToArray();
-		public static SystemLanguage SystemLanguage { get; set; } = SystemLanguage.English;
+		/// <summary>The device's language: the machine's (the culture LANG sets), Unknown where the enum lacks it.</summary>
+		public static SystemLanguage SystemLanguage { get; set; } = MachineLanguage();
 		public static NetworkReachability Reachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		/// <summary>What the game asked of the world outside (URLs, screenshots, social...).</summary>
 		public static List<string> Records { get; } = new List<string>();
 		/// <summary>Exceptions thrown by scripts; the engine logs them and goes on, as Unity does.</summary>
 		public static List<Exception> Errors { get; } = new List<Exception>();
+
+		static SystemLanguage MachineLanguage()
+		{
+			var culture = System.Globalization.CultureInfo.CurrentUICulture;
+			while (!culture.Parent.Equals(System.Globalization.CultureInfo.InvariantCulture)) culture = culture.Parent;
+			return Enum.TryParse(culture.EnglishName, out SystemLanguage language) ? language : SystemLanguage.Unknown;
+		}
 
 		public static void RegisterScene(int buildIndex, string name, Action build) => scenes[buildIndex] = (name, build);
 
@@ -61,6 +69,8 @@ namespace UnityEngine
 			Scheduler.Clear();
 			Resources.cache.Clear();
 			Time.Reset();
+			// Scripts format and parse numbers culture-invariant, as in the Unity player; only systemLanguage is the machine's.
+			System.Globalization.CultureInfo.CurrentCulture = System.Globalization.CultureInfo.InvariantCulture;
 			PlayerPrefs.Load();
 			Input.Clear();
 			Records.Clear();

@@ -7,7 +7,7 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Boots the game from scene 0, as examples/Play does, with a save folder of the test's own.
+/// Boots the game from scene 0, as examples/Play does, with a save folder of the test's own, on an English device.
 /// </summary>
 public abstract class GameTest
 {
@@ -20,6 +20,7 @@ public abstract class GameTest
 			Scenes.Register();
 			registered = true;
 		}
+		EngineHost.SystemLanguage = SystemLanguage.English;
 		Environment.SetEnvironmentVariable("GAME_SAVE_DIR", Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
 		EngineHost.Boot(0);
 	}

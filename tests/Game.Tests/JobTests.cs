@@ -232,26 +232,19 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_Language_AnyDeviceLanguageShowsTheTermsTexts()
+	public void Job06_Language_TheDeviceLanguageShowsItsTermsOthersShowEnglish()
 	{
-		try
-		{
-			EngineHost.SystemLanguage = SystemLanguage.French;
-			EngineHost.Boot(0);
-			Play("wait 4.5");
-			Assert.Equal("Loading...", Text("TextMessage"));
-			EngineHost.SystemLanguage = SystemLanguage.German;
-			EngineHost.Boot(0);
-			Menu();
-			Assert.Contains(Text("TextHeader"), new[] { "Sweet Dreams", "Sleep Tight", "Nightmare Time" });
-			Play("click ButtonToyBox", "wait 1.5");
-			Assert.Equal("Cosmic Zapper", Text("TextGunName"));
-			Assert.Equal("Equipped", Text("TextBuyOrEquip"));
-		}
-		finally
-		{
-			EngineHost.SystemLanguage = SystemLanguage.English;
-		}
+		EngineHost.SystemLanguage = SystemLanguage.French;
+		EngineHost.Boot(0);
+		Play("wait 4.5");
+		Assert.Equal("Chargement...", Text("TextMessage"));
+		EngineHost.SystemLanguage = SystemLanguage.German;
+		EngineHost.Boot(0);
+		Menu();
+		Assert.Contains(Text("TextHeader"), new[] { "Sweet Dreams", "Sleep Tight", "Nightmare Time" });
+		Play("click ButtonToyBox", "wait 1.5");
+		Assert.Equal("Cosmic Zapper", Text("TextGunName"));
+		Assert.Equal("Equipped", Text("TextBuyOrEquip"));
 	}
 
 	[Fact]
