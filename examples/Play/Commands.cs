@@ -1,4 +1,4 @@
-// Host program: the typed commands (wait, click, touch, shoot, screen, quit) that stand in for the player's hands and eyes.
+// Host program: the typed commands (wait, click, touch, walk, shoot, screen, quit) that stand in for the player's hands and eyes.
 using System;
 using System.Globalization;
 using System.IO;
@@ -30,6 +30,7 @@ public static class Commands
 					break;
 				case "click": Click(arg, words.Length > 2 ? words[2] : null, output); break;
 				case "touch": Touch(arg, output); break;
+				case "walk": Walk(arg, words.Length > 2 ? words[2] : null, output); break;
 				case "shoot": Shoot(output); break;
 				case "screen": Screen(output); break;
 				default: output.WriteLine("unknown command: " + words[0]); break;
@@ -62,6 +63,8 @@ public static class Commands
 	static void Click(string name, string number, TextWriter output)
 	{
 		if (name == null) { output.WriteLine("click needs a button name or Type.Method"); return; }
+		// The fader's full-screen image lies over everything while it is active.
+		if (Fader.Instance != null && Fader.Instance.gameObject.activeInHierarchy) { output.WriteLine(name + " does not respond"); return; }
 		int dot = name.IndexOf('.');
 		if (dot > 0) { CallHandler(name.Substring(0, dot), name.Substring(dot + 1), number, output); return; }
 		var button = EngineHost.Objects.Where(o => o.name == name).Select(o => o.GetComponent<Button>())
@@ -95,17 +98,47 @@ public static class Commands
 		EngineHost.Frame();
 	}
 
+	// The scene's visible stick or zone of that name, or null.
+	static TouchableControl Control(string name)
+	{
+		var controller = EngineHost.Objects.Select(o => o.GetComponent<TouchController>()).FirstOrDefault(c => c != null && Visible(c));
+		if (controller == null) return null;
+		return (TouchableControl)controller.sticks.FirstOrDefault(s => s != null && s.name == name)
+			?? controller.touchZones.FirstOrDefault(z => z != null && z.name == name);
+	}
+
 	static void Touch(string name, TextWriter output)
 	{
 		if (name == null) { output.WriteLine("touch needs a stick or zone name"); return; }
-		var controller = EngineHost.Objects.Select(o => o.GetComponent<TouchController>()).FirstOrDefault(c => c != null && Visible(c));
-		if (controller == null) { output.WriteLine("no touch controller in this scene"); return; }
-		var stick = controller.sticks == null ? null : controller.sticks.FirstOrDefault(s => s != null && s.name == name);
-		var zone = controller.touchZones == null ? null : controller.touchZones.FirstOrDefault(z => z != null && z.name == name);
-		if (stick == null && zone == null) { output.WriteLine("no stick or zone " + name); return; }
-		if (stick != null) stick.Press(); else zone.Press();
+		var control = Control(name);
+		if (control == null) { output.WriteLine("no stick or zone " + name + " in this scene"); return; }
+		control.Press();
 		EngineHost.PressMouse();
 		EngineHost.Frame();
+	}
+
+	// Holds the move stick toward the world point (x, z) until the player stands there or the scene changes.
+	static void Walk(string x, string z, TextWriter output)
+	{
+		float tx, tz;
+		if (!float.TryParse(x, NumberStyles.Float, CultureInfo.InvariantCulture, out tx) || !float.TryParse(z, NumberStyles.Float, CultureInfo.InvariantCulture, out tz))
+		{ output.WriteLine("walk needs a point X Z"); return; }
+		var player = EngineHost.Objects.FirstOrDefault(o => o.tag == "Player" && o.activeInHierarchy && o.GetComponent<RigidbodyCharacterController>() != null);
+		var stick = Control("move") as TouchStick;
+		if (player == null || stick == null) { output.WriteLine("no player to walk in this scene"); return; }
+		int scene = EngineHost.SceneIndex;
+		for (float time = 0f; time < 60f && EngineHost.SceneIndex == scene; time += EngineHost.FrameTime)
+		{
+			Vector3 to = new Vector3(tx, 0f, tz) - player.transform.position;
+			to.y = 0f;
+			if (to.magnitude <= 0.15f) break;
+			to = to.normalized;
+			stick.Hold(new Vector2(to.x, to.z));
+			if (time == 0f) EngineHost.PressMouse();   // the touch lands
+			EngineHost.Frame();
+		}
+		Vector3 at = player.transform.position;
+		output.WriteLine(string.Format(CultureInfo.InvariantCulture, "player at {0:0.#} {1:0.#}", at.x, at.z));
 	}
 
 	static void Shoot(TextWriter output)
@@ -122,7 +155,10 @@ public static class Commands
 			float d = (o.transform.position - from).sqrMagnitude;
 			if (d < best) { best = d; target = o.transform; }
 		}
-		if (target == null) { output.WriteLine("no enemy to shoot"); return; }
+		// On a phone, firing is pressing the fire zone.
+		var fire = Control("fire");
+		if (fire != null) { fire.Press(); EngineHost.PressMouse(); }
+		if (target == null) { output.WriteLine("no enemy to shoot"); EngineHost.Frame(); return; }
 		gun.Fire(target);
 		for (int i = 0; i < 5; i++) EngineHost.Frame();
 	}
@@ -142,6 +178,8 @@ public static class Commands
 		{
 			var text = o.GetComponent<Text>();
 			if (text != null && Visible(text)) output.WriteLine(o.name + ": " + text.text);
+			var slider = o.GetComponent<Slider>();
+			if (slider != null && Visible(slider)) output.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0}: {1:0.#}/{2:0.#}", o.name, slider.value, slider.maxValue));
 		}
 	}
 }

@@ -56,6 +56,7 @@ public static class TutorialScene
 		Build.Add<PlayerTutHealth>(player, "health", 100f, "healthSlider", healthSlider, "damageImage", damageImage);
 		Build.Add<InventoryHandler>(player, "projectile", WorldScenes.projectilePrefab);
 		Build.Add<Collider>(player, "radius", 0.5f);
+		player.AddComponent<RigidbodyCharacterController>();
 		WorldScenes.Gun(player);
 		// Ray, the dreaming boy, idles between three animations; each clip ends in IdleOver.
 		var ray = Build.Go("Ray", player.transform);

@@ -147,14 +147,17 @@ public static class WorldScenes
 			"touchZones", new[] { new TouchZone { name = "fire" }, new TouchZone { name = "aim" }, new TouchZone { name = "pause" }, new TouchZone { name = "skip" } });
 	}
 
-	// The player's gun effects: a flash light and particles.
+	// The player's gun effects: a flash light and particles, switched on and off by the inventory's fire events.
 	internal static void Gun(GameObject player)
 	{
 		var gun = Build.Go("Gun", player.transform);
 		gun.transform.localPosition = new Vector3(0.3f, 1.2f, 0.5f);
 		var light = Build.Go("GunShootLight", gun.transform).AddComponent<Light>();
 		light.enabled = false;
-		Build.Add<PlayerShootObserver>(gun, "gunShootParticles", Particle("GunShootParticles", gun.transform), "gunShootLight", light);
+		var observer = Build.Add<PlayerShootObserver>(gun, "gunShootParticles", Particle("GunShootParticles", gun.transform), "gunShootLight", light);
+		var inventory = player.GetComponent<InventoryHandler>();
+		inventory.onFire.AddListener(observer.EnableEffects);
+		inventory.onFireDone.AddListener(observer.DisableEffects);
 	}
 
 	// A blank named asset (shader, texture), as the art placeholders are.
@@ -287,6 +290,7 @@ public static class WorldScenes
 		Build.Add<PlayerExperience>(player, "experienceSlider", xpSlider, "textLevel", textLevel, "particlePlayerRef", particlePlayer);
 		var inventory = Build.Add<InventoryHandler>(player, "projectile", projectilePrefab);
 		Build.Add<Collider>(player, "radius", 0.5f);
+		player.AddComponent<RigidbodyCharacterController>();
 		player.AddComponent<AudioSource>().clip = Build.Clip("Footsteps");
 		var snow = Particle("SnowParticle", player.transform);
 		Gun(player);

@@ -29,6 +29,12 @@ public class JobTests : GameTest
 		return line == null ? null : line.Substring(prefix.Length).TrimEnd('\r');
 	}
 
+	// The player's health bar, as `screen` shows it ("value/max").
+	static float Health()
+	{
+		return float.Parse(Text("HealthSlider").Split('/')[0], System.Globalization.CultureInfo.InvariantCulture);
+	}
+
 	static string Sprite(string name)
 	{
 		return Find(name).GetComponent<Image>().sprite.name;
@@ -144,15 +150,15 @@ public class JobTests : GameTest
 			Assert.Contains("Touch the Right Side of the Screen", Screen());
 			Play("touch aim", "wait 4.1");
 			Assert.Contains("Press the FireStick To Shoot", Screen());
-			Play("touch fire", "wait 4.1");
+			Play("shoot", "wait 4.1");
 			Assert.Contains("Press Fire and Kill the Enemy", Screen());
-			Play("touch fire");
+			Play("shoot");
 		};
 
 		// Killed by the enemy: failed, a tap restarts it through loading.
 		steps();
 		Until(() => Text("TextMessage") == "Tutorial Failed", "wait 1", 60);
-		Play("touch fire", "wait 1");
+		Play("shoot", "wait 1");
 		Assert.Equal(10, Scene);
 		Play("wait 2.5");
 		Assert.Equal(9, Scene);
@@ -161,7 +167,7 @@ public class JobTests : GameTest
 		steps();
 		Until(() => Text("TextMessage") == "Tutorial Completed Successfully", "shoot", 30);
 		Assert.Equal(100, Saved(EKeys.KEY_TOTAL_GOLDCOIN));
-		Play("touch fire", "wait 1");
+		Play("shoot", "wait 1");
 		Assert.Equal(11, Scene);
 		Assert.Equal("100", Text("TextGoldCoins"));
 	}
@@ -341,14 +347,16 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_LevelStart_CameraPathPlacesPlayerCountsPlaysShowsDreamSpawnsPausesAndLeaves()
+	public void Job12_LevelStart_CameraPathPlacesPlayerCountsPlaysShowsDreamSpawnsPausesHealsAndLeaves()
 	{
+		Prefs.SetInt(EKeys.KEY_PLAYER_LEVEL.ToString(), 2);
 		Menu();
 		Play("click ButtonComputer", "wait 1.5", "click Button", "click ButtonStartMission", "wait 3");
 		Assert.Equal(1, Scene);
 		Assert.False(Shows("Player"));
 		Assert.Equal(0, Saved(EKeys.KEY_TOTAL_GAMESPLAYED));
 		Until(() => Shows("Player"), "wait 0.5", 20);
+		float full = Health();
 		Assert.False(Shows("SnowParticle"));
 		Assert.Equal(1, Saved(EKeys.KEY_TOTAL_GAMESPLAYED));
 		Assert.Equal(1, Saved(EKeys.KEY_TOTAL_ALIENWORLDPLAYED));
@@ -377,6 +385,14 @@ public class JobTests : GameTest
 		Assert.Equal("SOUND_SFX_CLICK", Sfx);
 		Play("wait 2.2");
 		Assert.Equal("SOUND_SFX_AMMOPICKUP", Sfx);
+
+		// Hurt, the player walks to the health pickup: healed, and the pickup is gone for good.
+		Until(() => Health() < full, "wait 0.5", 40);
+		float hurt = Health();
+		var pickup = EngineHost.Objects.Single(o => o.GetComponent<HealthPickup>() != null).transform.position;
+		Play(FormattableString.Invariant($"walk {pickup.x} {pickup.z}"), "wait 0.3");
+		Assert.True(Health() > hurt);
+		Assert.DoesNotContain(EngineHost.Objects, o => o.GetComponent<HealthPickup>() != null);
 
 		Play("click ButtonPause", "click ButtonMusic");
 		Assert.False(Prefs.GetBool(EKeys.KEY_MUSIC.ToString()));
@@ -580,7 +596,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_SceneHelpers_FpsHeaderSnoresRadarMarkersAndFireZoom()
+	public void Job19_SceneHelpers_FpsHeaderSnoresRadarMarkersFireZoomAndMuzzleLight()
 	{
 		Menu();
 		Assert.Matches("^Fps: [1-9][0-9]*$", Text("TextFps"));
@@ -590,7 +606,11 @@ public class JobTests : GameTest
 		Until(() => Enemies().Length == 1, "wait 0.5", 30);
 		Assert.Single(EngineHost.Objects, o => o.name.StartsWith("RadarLocator") && o.activeInHierarchy);
 		var camera = Find("Main Camera").GetComponent<Camera>();
-		Play("touch fire", "touch fire");
+		var light = Find("GunShootLight").GetComponent<Light>();
+		Play("shoot");
 		Assert.True(camera.fieldOfView < 60f);
+		Assert.True(light.enabled);
+		Play("wait 0.5");
+		Assert.False(light.enabled);
 	}
 }

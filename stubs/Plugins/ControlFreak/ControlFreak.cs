@@ -1,5 +1,5 @@
 // Stands in for Control Freak, the touch controls asset: the TouchController with its named sticks and
-// zones, CFInput's emulated buttons, and the demo GunCS type. The host presses a control for one frame.
+// zones, CFInput's emulated buttons and axes, and the demo GunCS type. The host presses a control for one frame.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -25,7 +25,16 @@ public abstract class TouchableControl
 [Serializable]
 public class TouchStick : TouchableControl
 {
+	internal Vector2 direction;   // where the stick is pushed, while pressed
+
 	public bool JustPressed() { return pressed; }
+
+	/// <summary>Host side: the stick is pushed that way during the next frame.</summary>
+	public void Hold(Vector2 towards)
+	{
+		Press();
+		if (pressed) direction = towards;
+	}
 }
 
 [Serializable]
@@ -59,7 +68,7 @@ public class TouchController : MonoBehaviour
 	// A press lasts the one frame: every Update has seen it by now.
 	void LateUpdate()
 	{
-		foreach (var s in sticks) s.pressed = false;
+		foreach (var s in sticks) { s.pressed = false; s.direction = Vector2.zero; }
 		foreach (var z in touchZones) z.pressed = false;
 	}
 }
@@ -68,6 +77,19 @@ public static class CFInput
 {
 	// The controller's button emulation: the zone that drives each input button.
 	static readonly Dictionary<string, string> buttonZones = new Dictionary<string, string> { { "Fire1", "fire" } };
+
+	// The input axes the move stick drives, as x and y of its direction.
+	static readonly Dictionary<string, int> stickAxes = new Dictionary<string, int> { { "Horizontal", 0 }, { "Vertical", 1 } };
+
+	public static float GetAxis(string axisName)
+	{
+		var controller = UnityEngine.Object.FindObjectOfType<TouchController>();
+		int axis;
+		if (controller == null || !stickAxes.TryGetValue(axisName, out axis)) return 0f;
+		foreach (var s in controller.sticks)
+			if (s.name == "move" && s.pressed) return axis == 0 ? s.direction.x : s.direction.y;
+		return 0f;
+	}
 
 	public static bool GetButton(string buttonName)
 	{

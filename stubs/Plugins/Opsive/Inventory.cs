@@ -1,8 +1,10 @@
 // Stands in for Opsive Third Person Controller's Inventory and InventoryHandler on the player: the equipped
 // gun, its loaded and spare ammo (sized from the game's gun stats), the ammo pickup refill, and firing the
-// gun's projectile at a target. InventoryHandler is an Inventory, so the player needs only that component.
+// gun's projectile at a target, with the scene's fire events. InventoryHandler is an Inventory, so the player
+// needs only that component.
 using System.Collections.Generic;
 using UnityEngine;
+using UnityEngine.Events;
 
 namespace Opsive.ThirdPersonController
 {
@@ -50,6 +52,9 @@ namespace Opsive.ThirdPersonController
 	public class InventoryHandler : Inventory
 	{
 		public GameObject projectile;   // the prefab the equipped gun fires
+		public UnityEvent onFire = new UnityEvent();       // the scene's fire event, as each shot leaves
+		public UnityEvent onFireDone = new UnityEvent();   // and its end, fireEffectTime later
+		public float fireEffectTime = 0.25f;
 		bool allowInput = true;
 
 		void Awake()
@@ -77,7 +82,12 @@ namespace Opsive.ThirdPersonController
 			Vector3 dir = target.position - from;
 			var shot = ObjectPool.Spawn(projectile, from, dir.sqrMagnitude > 0f ? Quaternion.LookRotation(dir) : transform.rotation);
 			shot.GetComponent<Projectile>().target = target;
+			onFire.Invoke();
+			CancelInvoke("FireDone");
+			Invoke("FireDone", fireEffectTime);
 		}
+
+		void FireDone() { onFireDone.Invoke(); }
 	}
 
 	/// <summary>Flies toward its target at speed and collides with it on arrival.</summary>
