@@ -331,11 +331,9 @@ public class EnemyHealth : MonoBehaviour
   void ShowHealthBar()
   {
     healthSlider.gameObject.SetActive(true);
-    // The tween leaves healthSlider.value at its old figure this frame, so the colour below shows
-    // the previous health.
     healthSlider.DOValue(Health, 0.15f);
-    // Colour goes from red at zero to green at full, by the slider's share of MaxHealth.
-    healthFill.color = Color.Lerp(Color.red, Color.green, (healthSlider.value / MaxHealth));
+    // Colour goes from red at zero to green at full, by the health's share of MaxHealth.
+    healthFill.color = Color.Lerp(Color.red, Color.green, (Health / MaxHealth));
 
     Invoke("HideHealthBar", 5); // Close after 5 seconds
   }

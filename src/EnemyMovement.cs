@@ -87,8 +87,9 @@ public class EnemyMovement : MonoBehaviour
         break;
       case EEnemyState.ENEMY_STATE_WALK:
         // Resets the speed when walking starts; the agent's own defaults apply before this state
-        // is set.
+        // is set. Resume undoes the Stop of an earlier idle, attack or damage state.
         navMeshAgentRef.speed = movementSpeed;
+        navMeshAgentRef.Resume();
         break;
       case EEnemyState.ENEMY_STATE_ATTACK:
         navMeshAgentRef.Stop();

@@ -174,7 +174,7 @@ public class EnemyTutHealth : MonoBehaviour
             }
             else if (transform.root.tag.Equals("EnemySpider"))
             {
-                EGameSfx sfxRef = EGameSfx.SOUND_SFX_BATDIE1;
+                EGameSfx sfxRef = EGameSfx.SOUND_SFX_SPIDERDIE1;
                 sfxRef = sfxRef + UnityEngine.Random.Range(0, 1);
                 SoundManager.Instance.PlaySfxOneShot(sfxRef, 1f);
             }
@@ -198,8 +198,8 @@ public class EnemyTutHealth : MonoBehaviour
 	{
 		healthSlider.gameObject.SetActive (true);
 		healthSlider.DOValue (Health, 0.15f);
-		// Colour goes from red at zero to green at full, by slider value over MaxHealth.
-		healthFill.color = Color.Lerp (Color.red, Color.green, healthSlider.value/MaxHealth);
+		// Colour goes from red at zero to green at full, by health over MaxHealth.
+		healthFill.color = Color.Lerp (Color.red, Color.green, Health/MaxHealth);
 		Invoke("HideHealthBar", 5f);
 	}
 

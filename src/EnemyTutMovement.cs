@@ -69,6 +69,7 @@ public class EnemyTutMovement : MonoBehaviour
 			break;
 		case EEnemyState.ENEMY_STATE_WALK:
 			navMeshAgentRef.speed = movementSpeed;
+			navMeshAgentRef.Resume();
 				break;
 		case EEnemyState.ENEMY_STATE_ATTACK:
             navMeshAgentRef.Stop(); //stop moving

@@ -20,8 +20,7 @@ public class InventoryManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Unlocks a locked gun only when the stored player level exactly equals that gun's unlock
-    /// level.
+    /// Unlocks each locked gun whose unlock level the stored player level has reached.
     /// </summary>
     public void UnlockInventory()
     {
@@ -36,9 +35,7 @@ public class InventoryManager : MonoBehaviour {
         {
             if (list[i].Locked == true)
             {
-                // The match is exact equality. A gun whose unlock level was passed without this
-                // being called at that level stays locked here.
-                if (PlayerPrefsPlus.Instance.GetInt(EKeys.KEY_PLAYER_LEVEL.ToString()) == list[i].UnlockGunAtLevel)
+                if (PlayerPrefsPlus.Instance.GetInt(EKeys.KEY_PLAYER_LEVEL.ToString()) >= list[i].UnlockGunAtLevel)
                 {
                     list[i].Locked = false;
                 }

@@ -75,7 +75,8 @@ public class NotificationPoolManager : MonoBehaviour {
             string message = queueNotifications.Peek();
             gameControllerRef.notificationHudControllerRef.ShowQuestNotification(message);
             yield return new WaitForSeconds(showTime);
-            RemoveNotificationMessage();
+            if (queueNotifications.Count != 0)
+                RemoveNotificationMessage();
             gameControllerRef.notificationHudControllerRef.HideQuestNotification();
             yield return new WaitForSeconds(0.1f);
         }

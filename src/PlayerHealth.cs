@@ -29,7 +29,7 @@ public class PlayerHealth : MonoBehaviour
     {
         EventHandler.RegisterEvent(gameObject, "OnDeathDetails", new System.Action<Vector3, Vector3>(OnDeath));
 
-        // No controller is looked up in level 9, so damage there throws on the controller access.
+        // No controller is looked up in level 9; damage there skips the controller.
         if (GameManager.Instance.CurrentLevelId != 9)
             gameControllerRef = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
 
@@ -81,8 +81,7 @@ public class PlayerHealth : MonoBehaviour
         // Heal is Sqrt(MaxHealth * pi) * pi; with MaxHealth 100 that is about 55.7, capped at
         // MaxHealth.
         float value = Mathf.Sqrt(MaxHealth * 3.1415927f) * 3.1415927f;
-        // Based on the slider value, which may still be tweening, not on the stored health.
-        float tempHealth = Mathf.Clamp(healthSlider.value + value, 0, MaxHealth);
+        float tempHealth = Mathf.Clamp(Health + value, 0, MaxHealth);
         Health = tempHealth;
 
         healthSlider.DOValue(tempHealth, 0.15f);
@@ -107,7 +106,8 @@ public class PlayerHealth : MonoBehaviour
     public void TakeDamage(int _damage)
     {
         // Any hit, even zero damage, loses the no-damage bonus for the level.
-        gameControllerRef.bCompletedLevelwithoutTakingDamage = false;
+        if (gameControllerRef != null)
+            gameControllerRef.bCompletedLevelwithoutTakingDamage = false;
         damaged = true;
 
         Health -= _damage;
@@ -118,7 +118,8 @@ public class PlayerHealth : MonoBehaviour
         if (Health <= 0)
         {
             EventHandler.ExecuteEvent(gameObject, "OnDeathDetails", Vector3.zero, Vector3.zero);
-            gameControllerRef.GameOverLose();
+            if (gameControllerRef != null)
+                gameControllerRef.GameOverLose();
         }
     }
 

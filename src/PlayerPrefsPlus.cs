@@ -3,6 +3,7 @@ using System.IO;
 using System.Runtime.Serialization;
 using System.Runtime.Serialization.Formatters.Binary;
 using System;
+using System.Globalization;
 
 /// <summary>
 /// Scene-surviving singleton that stores each value as a base64 PlayerPrefs string holding a
@@ -143,11 +144,11 @@ public class PlayerPrefsPlus : MonoBehaviour{
 
     public void SetFloat(string prefKey, float value)
     {
-        SetString(prefKey, value.ToString());
+        SetString(prefKey, value.ToString(CultureInfo.InvariantCulture));
     }
 
     /// <summary>
-    /// float.Parse reads with the current culture, the same one ToString used when saving.
+    /// Floats are saved and read culture-invariant, so a change of device locale reads the same value.
     /// </summary>
     public float GetFloat(string prefKey)
     {
@@ -158,7 +159,7 @@ public class PlayerPrefsPlus : MonoBehaviour{
         }
         else
         {
-            return float.Parse(myValue);
+            return float.Parse(myValue, CultureInfo.InvariantCulture);
         }
     }
 

@@ -63,7 +63,7 @@ public class PlayerTutHealth : MonoBehaviour {
 		// With MaxHealth 135.4 this heals sqrt(425.4) * π ≈ 64.8. The result is capped at
 		// MaxHealth.
 		float healVal = Mathf.Sqrt(MaxHealth * Mathf.PI) * Mathf.PI;
-		float newHealthRef = Mathf.Clamp(healthSlider.value + healVal, 0f, MaxHealth);
+		float newHealthRef = Mathf.Clamp(Health + healVal, 0f, MaxHealth);
 		Health = newHealthRef;
 		healthSlider.DOValue( newHealthRef, 0.15f);
 	}

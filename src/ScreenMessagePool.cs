@@ -78,7 +78,8 @@ public class ScreenMessagePool : MonoBehaviour {
         while (screenMessagePool.Count != 0)
         {
             yield return new WaitForSeconds(showTime);
-            RemoveMessageFromPool();
+            if (screenMessagePool.Count != 0)
+                RemoveMessageFromPool();
             yield return new WaitForSeconds(0.1f);
         }
 

@@ -77,4 +77,9 @@ public class ZombieHUDLocator : MonoBehaviour
         }
     }
 
+    void OnDestroy()
+    {
+        Destroy(hudLocatorObj);
+    }
+
 }

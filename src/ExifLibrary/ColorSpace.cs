@@ -8,6 +8,6 @@ namespace ExifLibrary
 		// sRGB
 		sRGB = 1,
 		// Uncalibrated
-		Uncalibrated = 4095
+		Uncalibrated = 65535
 	}
 }

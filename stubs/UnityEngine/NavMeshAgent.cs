@@ -6,9 +6,9 @@ namespace UnityEngine
 		public float speed = 3.5f;
 
 		Vector3 target;
-		bool moving;
+		bool moving, stopped;
 
-		// As the game relies on: a new destination starts the agent again after Stop().
+		// A new destination does not start the agent again after Stop(); Resume() does.
 		public bool SetDestination(Vector3 target)
 		{
 			this.target = target;
@@ -16,11 +16,13 @@ namespace UnityEngine
 			return true;
 		}
 
-		public void Stop() { moving = false; }
+		public void Stop() { stopped = true; }
+
+		public void Resume() { stopped = false; }
 
 		internal override void EngineUpdate()
 		{
-			if (!moving) return;
+			if (!moving || stopped) return;
 			Vector3 from = transform.position;
 			float step = speed * Time.deltaTime;
 			transform.position = Vector3.Distance(from, target) <= step ? target : from + (target - from).normalized * step;

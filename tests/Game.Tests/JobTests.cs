@@ -157,6 +157,9 @@ public class JobTests : GameTest
 
 		// Killed by the enemy: failed, a tap restarts it through loading.
 		steps();
+		// Hurt, the player walks away: the enemy follows and kills him.
+		Until(() => Health() < 100, "wait 0.5", 40);
+		Play("walk 0 -6");
 		Until(() => Text("TextMessage") == "Tutorial Failed", "wait 1", 60);
 		Play("shoot", "wait 1");
 		Assert.Equal(10, Scene);
@@ -435,6 +438,10 @@ public class JobTests : GameTest
 		float y = enemy.transform.position.y;
 		Play("wait 7");
 		Assert.True(enemy.transform.position.y < y);
+		// Sunk, the enemy is gone, and its radar marker with it.
+		Play("wait 5");
+		Assert.True(enemy == null);
+		Assert.True(marker == null);
 	}
 
 	[Fact]

@@ -107,7 +107,7 @@ public class RuleTests : GameTest
 	}
 
 	[Fact]
-	public void InventoryManager_KeepsPrimaryAndSecondaryApartUnlocksAtExactLevelResetsEachGun()
+	public void InventoryManager_KeepsPrimaryAndSecondaryApartUnlocksAtOrPastLevelResetsEachGun()
 	{
 		var inventory = GameManager.Instance.InventoryManagerRef;
 		inventory.SetPrimaryGun(EGuns.GUN_CAP_HUNTER_RIFLE);
@@ -124,7 +124,7 @@ public class RuleTests : GameTest
 		Prefs.SetInt(EKeys.KEY_PLAYER_LEVEL.ToString(), 5);
 		inventory.UnlockInventory();
 		Assert.False(Gun(EGuns.GUN_CAP_HUNTER_RIFLE).Locked);
-		Assert.True(Gun(EGuns.GUN_THERMAL_PHASER).Locked);
+		Assert.False(Gun(EGuns.GUN_THERMAL_PHASER).Locked);
 		Assert.True(Gun(EGuns.GUN_BADBOY_1000).Locked);
 
 		Gun(EGuns.GUN_MEGA_SHOTGUN_XTREME).GunDamageCurrent = 99;
