@@ -415,7 +415,6 @@ public class JobTests : GameTest
 		StartMission();
 		Until(() => Enemies().Length == 1, "wait 0.5", 30);
 		var enemy = Enemies()[0];
-		var marker = EngineHost.Objects.Single(o => o.name.StartsWith("RadarLocator"));
 		var enemyBar = enemy.transform.Find("HealthCanvas/HealthBar").GetComponent<Slider>();
 		Assert.False(enemyBar.gameObject.activeInHierarchy);
 		Play("shoot", "wait 0.3");
@@ -433,15 +432,19 @@ public class JobTests : GameTest
 		Assert.True(enemy.transform.position.magnitude < at.magnitude);
 		Assert.NotEqual(Color.clear, Find("DamageImage").GetComponent<Image>().color);
 
+		// Shots go to the nearest enemy, which need not be the first once others have come.
 		Until(() => Saved(EKeys.KEY_TOTAL_KILLS) == 1, "shoot", 40);
-		Assert.False(marker.activeInHierarchy);
-		float y = enemy.transform.position.y;
+		var dead = Enemies().Single(e => e.GetComponent<EnemyHealth>().Health == 0);
+		Func<bool, int> markers = active => EngineHost.Objects.Count(o => o.name.StartsWith("RadarLocator") && (!active || o.activeInHierarchy));
+		Func<int> located = () => Enemies().Count(e => e.GetComponent<ZombieHUDLocator>().canShowLocator);
+		Assert.Equal(located(), markers(true));
+		float y = dead.transform.position.y;
 		Play("wait 7");
-		Assert.True(enemy.transform.position.y < y);
+		Assert.True(dead.transform.position.y < y);
 		// Sunk, the enemy is gone, and its radar marker with it.
 		Play("wait 5");
-		Assert.True(enemy == null);
-		Assert.True(marker == null);
+		Assert.True(dead == null);
+		Assert.Equal(located(), markers(false));
 	}
 
 	[Fact]
