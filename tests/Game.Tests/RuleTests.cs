@@ -11,7 +11,7 @@ using Xunit;
 using Object = UnityEngine.Object;
 
 /// <summary>
-/// The rules the jobs rest on, each group through the game's own objects as scene 0 and the host's scenes build them.
+/// The rules the features rest on, each group through the game's own objects as scene 0 and the host's scenes build them.
 /// </summary>
 public class RuleTests : GameTest
 {

@@ -1,4 +1,4 @@
-// One test per job of shared/JOBS.md, played through the host's scenes and typed commands (examples/Play) as a
+// One test per feature of the game, played through the host's scenes and typed commands (examples/Play) as a
 // player would, asserting what the player sees (texts, screens, scene) or keeps (saved values).
 using System;
 using System.Linq;
@@ -7,7 +7,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-public class JobTests : GameTest
+public class PlayTests : GameTest
 {
 	static int Scene { get { return EngineHost.SceneIndex; } }
 
@@ -87,7 +87,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job01_Boot_FirstLaunchWritesDefaultsPlaysIntroOpensSplashAndRestartKeepsProgress()
+	public void Boot_FirstLaunchWritesDefaultsPlaysIntroOpensSplashAndRestartKeepsProgress()
 	{
 		var manager = GameManager.Instance;
 		Assert.True(Prefs.GetBool(EKeys.KEY_FIRST_LAUNCH_DONE.ToString()));
@@ -121,7 +121,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job02_Splash_LoadingThenTapToContinueLogsClicksAndOpensTutorial()
+	public void Splash_LoadingThenTapToContinueLogsClicksAndOpensTutorial()
 	{
 		Play("wait 4.5");
 		Assert.Equal(8, Scene);
@@ -138,7 +138,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job03_Tutorial_StepsEnemyFailRestartsWinGivesGoldAndOpensMenu()
+	public void Tutorial_StepsEnemyFailRestartsWinGivesGoldAndOpensMenu()
 	{
 		Load(EScenes.SCENE_TUTORIAL);
 		Assert.Equal("Welcome To Tutorial Mode", Text("TextMessage"));
@@ -176,7 +176,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job04_MainMenuRooms_OpenTheirScenesAndIgnoreASecondTap()
+	public void MainMenuRooms_OpenTheirScenesAndIgnoreASecondTap()
 	{
 		Menu();
 		Play("click ButtonRay", "click ButtonComputer", "wait 1.5");
@@ -193,7 +193,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job05_Settings_SoundSwitchesSavedScreensStoreLinksShareAndReset()
+	public void Settings_SoundSwitchesSavedScreensStoreLinksShareAndReset()
 	{
 		Menu();
 		Assert.True(Music.isPlaying);
@@ -241,7 +241,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job06_Language_TheDeviceLanguageShowsItsTermsOthersShowEnglish()
+	public void Language_TheDeviceLanguageShowsItsTermsOthersShowEnglish()
 	{
 		EngineHost.SystemLanguage = SystemLanguage.French;
 		EngineHost.Boot(0);
@@ -257,7 +257,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job07_DailyReward_ClaimOnceAddsCoinsAndClosesDebugButtonsMoveTheDay()
+	public void DailyReward_ClaimOnceAddsCoinsAndClosesDebugButtonsMoveTheDay()
 	{
 		Menu();
 		Assert.Equal("50", Text("TextRewardAmount"));
@@ -281,7 +281,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job08_CharacterStats_ShowTheSavedTotals()
+	public void CharacterStats_ShowTheSavedTotals()
 	{
 		var keys = new[] { EKeys.KEY_TOTAL_GOLDCOIN, EKeys.KEY_TOTAL_CANDY, EKeys.KEY_TOTAL_GAMESPLAYED, EKeys.KEY_TOTAL_KILLS,
 			EKeys.KEY_TOTAL_BARNPLAYED, EKeys.KEY_TOTAL_CRYSTALPLAYED, EKeys.KEY_TOTAL_SWAMPPLAYED, EKeys.KEY_TOTAL_ALIENWORLDPLAYED,
@@ -297,7 +297,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job09_AchievementsScreen_ShowsEachWithItsStateDescriptionAndBonus()
+	public void AchievementsScreen_ShowsEachWithItsStateDescriptionAndBonus()
 	{
 		Prefs.SetBool("ACHIEVEMENT_FIRSTKILLComplete", true);
 		Prefs.SetInt(EKeys.KEY_TOTAL_CANDY.ToString(), 7);
@@ -314,7 +314,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job10_Map_OneKillAllMissionItsRewardsPopupDialogueAdAndStartIntoTheWorld()
+	public void Map_OneKillAllMissionItsRewardsPopupDialogueAdAndStartIntoTheWorld()
 	{
 		Menu();
 		Play("click ButtonComputer", "wait 2");
@@ -337,7 +337,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job11_Loading_ShowsATipThenOpensTheTargetAfterTwoSeconds()
+	public void Loading_ShowsATipThenOpensTheTargetAfterTwoSeconds()
 	{
 		Menu();
 		Play("click ButtonSettings", "click ButtonTutorial", "wait 0.6");
@@ -350,7 +350,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job12_LevelStart_CameraPathPlacesPlayerCountsPlaysShowsDreamSpawnsPausesHealsAndLeaves()
+	public void LevelStart_CameraPathPlacesPlayerCountsPlaysShowsDreamSpawnsPausesHealsAndLeaves()
 	{
 		Prefs.SetInt(EKeys.KEY_PLAYER_LEVEL.ToString(), 2);
 		Menu();
@@ -408,7 +408,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_Combat_EnemyWalksInAndHurtsShotsDealGunDamageAndAKillCounts()
+	public void Combat_EnemyWalksInAndHurtsShotsDealGunDamageAndAKillCounts()
 	{
 		Prefs.SetInt(EKeys.KEY_PLAYER_LEVEL.ToString(), 2);
 		Menu();
@@ -448,7 +448,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job14_Progress_AKillLevelsUpCompletesAnAchievementWithBonusNotifiesAndReports()
+	public void Progress_AKillLevelsUpCompletesAnAchievementWithBonusNotifiesAndReports()
 	{
 		Menu();
 		StartMission();
@@ -467,7 +467,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job15_WinAndLose_KillAllWinsRewardsAndNextDreamDeathLosesResultButtons()
+	public void WinAndLose_KillAllWinsRewardsAndNextDreamDeathLosesResultButtons()
 	{
 		Menu();
 		StartMission();
@@ -501,7 +501,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job16_InventoryShop_BrowseBuyEquipUpgradeAndNoFunds()
+	public void InventoryShop_BrowseBuyEquipUpgradeAndNoFunds()
 	{
 		Prefs.SetInt(EKeys.KEY_TOTAL_CANDY.ToString(), 60);
 		Prefs.SetInt(EKeys.KEY_TOTAL_GOLDCOIN.ToString(), 2000);
@@ -546,7 +546,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job17_InAppShop_UnpaidFailsPaidCreditsEachKindRestoreAndFreeRewards()
+	public void InAppShop_UnpaidFailsPaidCreditsEachKindRestoreAndFreeRewards()
 	{
 		Menu();
 		Play("click ButtonPiggy", "wait 1.5");
@@ -582,7 +582,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job18_PlatformServices_SignInPushInitAdPausesAndResumesMusicOfflineNoSignIn()
+	public void PlatformServices_SignInPushInitAdPausesAndResumesMusicOfflineNoSignIn()
 	{
 		Play("wait 0.1");
 		Assert.Contains("Social.Authenticate", EngineHost.Records);
@@ -606,7 +606,7 @@ public class JobTests : GameTest
 	}
 
 	[Fact]
-	public void Job19_SceneHelpers_FpsHeaderSnoresRadarMarkersFireZoomAndMuzzleLight()
+	public void SceneHelpers_FpsHeaderSnoresRadarMarkersFireZoomAndMuzzleLight()
 	{
 		Menu();
 		Assert.Matches("^Fps: [1-9][0-9]*$", Text("TextFps"));
