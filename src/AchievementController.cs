@@ -80,8 +80,8 @@ public class AchievementController : MonoBehaviour {
             SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1.0f);
         }
 
-        // Fades out and then loads build scene index 11.
-        Fader.Instance.FadeAndLoad(11, false);
+        // Fades out and then loads the main menu.
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, false);
     }
 
 

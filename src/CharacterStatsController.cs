@@ -85,7 +85,7 @@ public class CharacterStatsController : MonoBehaviour
             SoundManager.Instance.PlaySfxSound (EGameSfx.SOUND_SFX_CLICK, 1.0f);
         }
 
-        // Scene index 11 is the same target used by the shop's back button.
-        Fader.Instance.FadeAndLoad(11, false);
+        // The main menu is the same target used by the shop's back button.
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, false);
     }
 }

@@ -106,9 +106,9 @@ public class Fader : MonoBehaviour
         {
             fadeImage.DOFade(1, fadeSpeed).SetEase(Ease.OutQuad).OnComplete(() =>
             {
-                // The target scene index is stored before switching to scene 10 instead.
+                // The target scene index is stored before switching to the loading scene instead.
                 LoadingManager.sceneToLoad = _levelLoad;
-                GameManager.Instance.LoadLevel(10);
+                GameManager.Instance.LoadLevel((int)EScenes.SCENE_LOADING);
             });
         }
         else

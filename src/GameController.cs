@@ -991,7 +991,7 @@ public class GameController : MonoBehaviour
         // The game is resumed before the scene load starts, so the fade runs while the game is not
         // paused.
         GameManager.Instance.ResumeGame();
-        Fader.Instance.FadeAndLoad(11, true);
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, true);
     }
 
     public void MusicToggle()

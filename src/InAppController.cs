@@ -152,7 +152,7 @@ public class InAppController : MonoBehaviour
             SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1.0f);
         }
 
-        Fader.Instance.FadeAndLoad(11, false);
+        Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, false);
     }
 
     //FREE GOLDS

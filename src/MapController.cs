@@ -692,8 +692,8 @@ public class MapController: MonoBehaviour
 		{
 			SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 		}
-		// Loads build index 11 through the fader.
-		Fader.Instance.FadeAndLoad(11);
+		// Loads the main menu through the fader.
+		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU);
 	}
 }
 

@@ -138,7 +138,7 @@ public class MenuController : MonoBehaviour
 			{
 				SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 			}
-			Fader.Instance.FadeAndLoad(12);
+			Fader.Instance.FadeAndLoad((int)EScenes.SCENE_CHARACTERSTATS);
 		}
 	}
 
@@ -154,7 +154,7 @@ public class MenuController : MonoBehaviour
 			{
 				SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 			}
-			Fader.Instance.FadeAndLoad(16);
+			Fader.Instance.FadeAndLoad((int)EScenes.SCENE_INAPP);
 		}
 	}
 
@@ -170,7 +170,7 @@ public class MenuController : MonoBehaviour
 			{
 				SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 			}
-			Fader.Instance.FadeAndLoad(14);
+			Fader.Instance.FadeAndLoad((int)EScenes.SCENE_ACHIEVEMENTS);
 		}
 	}
 
@@ -186,7 +186,7 @@ public class MenuController : MonoBehaviour
 			{
 				SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 			}
-			Fader.Instance.FadeAndLoad(15);
+			Fader.Instance.FadeAndLoad((int)EScenes.SCENE_INVENTORY);
 		}
 	}
 
@@ -202,7 +202,7 @@ public class MenuController : MonoBehaviour
 			{
 				SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 			}
-			Fader.Instance.FadeAndLoad(13);
+			Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAPSELECTION);
 		}
 	}
 	#endregion
@@ -336,7 +336,7 @@ public class MenuController : MonoBehaviour
 		{
 			SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK, 1);
 		}
-		Fader.Instance.FadeAndLoad(9, true);
+		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_TUTORIAL, true);
 	}
 
 	/// <summary>

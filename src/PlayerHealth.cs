@@ -29,8 +29,8 @@ public class PlayerHealth : MonoBehaviour
     {
         EventHandler.RegisterEvent(gameObject, "OnDeathDetails", new System.Action<Vector3, Vector3>(OnDeath));
 
-        // No controller is looked up in level 9; damage there skips the controller.
-        if (GameManager.Instance.CurrentLevelId != 9)
+        // No controller is looked up in the tutorial; damage there skips the controller.
+        if (GameManager.Instance.CurrentLevelId != (int)EScenes.SCENE_TUTORIAL)
             gameControllerRef = GameObject.FindGameObjectWithTag("GameController").GetComponent<GameController>();
 
         if (gameControllerRef == null)

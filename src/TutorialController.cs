@@ -193,7 +193,7 @@ public class TutorialController : MonoBehaviour {
 
     public void SkipClicked()
     {
-		Fader.Instance.FadeAndLoad(11,false);            
+		Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU,false);            
     }
 
 	// Update is called once per frame
@@ -270,14 +270,14 @@ public class TutorialController : MonoBehaviour {
                 bScreen6 = false;
 
                 // Success leads to the same scene as skipping.
-                Fader.Instance.FadeAndLoad(11, false);            }
+                Fader.Instance.FadeAndLoad((int)EScenes.SCENE_MAINMENU, false);            }
         }
         else if (bScreen7)
         {
             if (touchControllerRef.GetStick(0).JustPressed() || touchControllerRef.GetZone(1).JustUniPressed() || touchControllerRef.GetZone(0).JustUniPressed())
             {
                 bScreen7 = false;
-                Fader.Instance.FadeAndLoad(9, true);
+                Fader.Instance.FadeAndLoad((int)EScenes.SCENE_TUTORIAL, true);
             }
         }
 

@@ -43,7 +43,7 @@ public class VideoPlayer : MonoBehaviour {
         // Unity pauses until the movie ends or a touch cancels it, so endDelay counts from then.
         Handheld.PlayFullScreenMovie(fileName, Color.black, FullScreenMovieControlMode.CancelOnInput, FullScreenMovieScalingMode.Fill);
         yield return new WaitForSeconds(endDelay);
-        LoadingManager.sceneToLoad = 8;
+        LoadingManager.sceneToLoad = (int)EScenes.SCENE_SPLASH;
         // The enum value is used as a build index and must match the build's scene order.
         Application.LoadLevel((int)loadSceneAfterVideo);
     }
