@@ -563,9 +563,9 @@ public class GameController : MonoBehaviour
         //Pause
         if (touchControllerRef.isActiveAndEnabled)
         {
-            // Zone 2 is the pause button. It stays enabled while paused, because PauseClicked
-            // disables only stick 0 and zones 0 and 1.
-            if(touchControllerRef.GetZone(2).JustUniPressed(true, false))
+            // The pause zone stays enabled while paused, because PauseClicked
+            // disables only the walk stick and the fire and aim zones.
+            if(touchControllerRef.GetZone(GameConstants.ZONE_PAUSE).JustUniPressed(true, false))
             {
                 PauseClicked();
             }
@@ -960,9 +960,9 @@ public class GameController : MonoBehaviour
 			SoundManager.Instance.PlaySfxSound(EGameSfx.SOUND_SFX_CLICK,1f);
 		}
 
-		touchControllerRef.GetStick (0).Disable ();
-		touchControllerRef.GetZone (1).Disable ();
-		touchControllerRef.GetZone (0).Disable ();
+		touchControllerRef.GetStick (GameConstants.STICK_WALK).Disable ();
+		touchControllerRef.GetZone (GameConstants.ZONE_AIM).Disable ();
+		touchControllerRef.GetZone (GameConstants.ZONE_FIRE).Disable ();
         screenHandlerRef.ShowPause();
     }
 
@@ -976,9 +976,9 @@ public class GameController : MonoBehaviour
         screenHandlerRef.ExitPause();
 
 		// Re-enables exactly the controls that PauseClicked disabled.
-		touchControllerRef.GetStick (0).Enable ();
-		touchControllerRef.GetZone (1).Enable ();
-		touchControllerRef.GetZone (0).Enable ();
+		touchControllerRef.GetStick (GameConstants.STICK_WALK).Enable ();
+		touchControllerRef.GetZone (GameConstants.ZONE_AIM).Enable ();
+		touchControllerRef.GetZone (GameConstants.ZONE_FIRE).Enable ();
     }
 
     public void PauseMenuClicked()

@@ -50,12 +50,12 @@ public class TutorialController : MonoBehaviour {
 			Debug.Log("Touch is NULL");
 		}
 		else{
-			// At first only the skip zone (3) is live. Each later step enables its own control.
-			touchControllerRef.GetStick(0).Disable();
-            touchControllerRef.GetZone(1).Disable();
-            touchControllerRef.GetZone(0).Disable();
-			touchControllerRef.GetZone(3).Enable();
-            touchControllerRef.GetZone(0).DisableGUI();
+			// At first only the skip zone is live. Each later step enables its own control.
+			touchControllerRef.GetStick(GameConstants.STICK_WALK).Disable();
+            touchControllerRef.GetZone(GameConstants.ZONE_AIM).Disable();
+            touchControllerRef.GetZone(GameConstants.ZONE_FIRE).Disable();
+			touchControllerRef.GetZone(GameConstants.ZONE_SKIP).Enable();
+            touchControllerRef.GetZone(GameConstants.ZONE_FIRE).DisableGUI();
 		}
 
 
@@ -130,7 +130,7 @@ public class TutorialController : MonoBehaviour {
 		leftScreenRef.SetActive(true);
 		messageBox.SetActive(true);
 		messageInBox.text = "Touch the Left Side of the\nScreen to move the Avatar";
-        touchControllerRef.GetStick(0).Enable();
+        touchControllerRef.GetStick(GameConstants.STICK_WALK).Enable();
 	}
 
 	void ShowRightScreen()
@@ -138,15 +138,15 @@ public class TutorialController : MonoBehaviour {
 		rightScreenRef.SetActive(true);
 		messageBox.SetActive(true);
 		messageInBox.text = "Touch the Right Side of the Screen\nto Aim and Rotate the Avatar";
-        touchControllerRef.GetZone(1).Enable();
+        touchControllerRef.GetZone(GameConstants.ZONE_AIM).Enable();
 	}
 
 	void ShowFireStick()
 	{
 		messageBox.SetActive(true);
 		messageInBox.text = "Press the FireStick To Shoot";
-        touchControllerRef.GetZone(0).Enable();
-        touchControllerRef.GetZone(0).EnableGUI();
+        touchControllerRef.GetZone(GameConstants.ZONE_FIRE).Enable();
+        touchControllerRef.GetZone(GameConstants.ZONE_FIRE).EnableGUI();
 	}
 
 	void SpawnEnemy()
@@ -200,7 +200,7 @@ public class TutorialController : MonoBehaviour {
 	void Update () 
 	{
 		// This runs before the step chain, so skipping works at every step.
-		if(touchControllerRef.GetZone(3).JustUniPressed(true, false))
+		if(touchControllerRef.GetZone(GameConstants.ZONE_SKIP).JustUniPressed(true, false))
 		{
 
             SkipClicked();
@@ -213,7 +213,7 @@ public class TutorialController : MonoBehaviour {
 			if(Input.GetMouseButtonDown(0))
 			{
 
-				if(leftScreenRef.activeSelf && touchControllerRef.GetStick(0).JustPressed())
+				if(leftScreenRef.activeSelf && touchControllerRef.GetStick(GameConstants.STICK_WALK).JustPressed())
 				{
 					leftScreenRef.SetActive(false);
 					messageBox.SetActive(false);
@@ -231,7 +231,7 @@ public class TutorialController : MonoBehaviour {
 		{
 			if(Input.GetMouseButtonDown(0))
 			{
-				if(rightScreenRef.activeSelf && touchControllerRef.GetZone(1).JustUniPressed())
+				if(rightScreenRef.activeSelf && touchControllerRef.GetZone(GameConstants.ZONE_AIM).JustUniPressed())
 				{
 					rightScreenRef.SetActive(false);
 					messageBox.SetActive(false);
@@ -245,7 +245,7 @@ public class TutorialController : MonoBehaviour {
 		}
 		else if(bScreen4)
 		{
-			if(messageBox.activeSelf && touchControllerRef.GetZone(0).JustUniPressed())
+			if(messageBox.activeSelf && touchControllerRef.GetZone(GameConstants.ZONE_FIRE).JustUniPressed())
 			{
 				messageBox.SetActive(false);
 
@@ -257,7 +257,7 @@ public class TutorialController : MonoBehaviour {
 		}
 		else if(bScreen5)
 		{
-			if(messageBox.activeSelf && touchControllerRef.GetZone(0).JustUniPressed())
+			if(messageBox.activeSelf && touchControllerRef.GetZone(GameConstants.ZONE_FIRE).JustUniPressed())
 			{
 				messageBox.SetActive(false);
 				bScreen5 = false;
@@ -265,7 +265,7 @@ public class TutorialController : MonoBehaviour {
         }
         else if (bScreen6)
         {
-            if (touchControllerRef.GetStick(0).JustPressed() || touchControllerRef.GetZone(1).JustUniPressed() || touchControllerRef.GetZone(0).JustUniPressed())
+            if (touchControllerRef.GetStick(GameConstants.STICK_WALK).JustPressed() || touchControllerRef.GetZone(GameConstants.ZONE_AIM).JustUniPressed() || touchControllerRef.GetZone(GameConstants.ZONE_FIRE).JustUniPressed())
             {
                 bScreen6 = false;
 
@@ -274,7 +274,7 @@ public class TutorialController : MonoBehaviour {
         }
         else if (bScreen7)
         {
-            if (touchControllerRef.GetStick(0).JustPressed() || touchControllerRef.GetZone(1).JustUniPressed() || touchControllerRef.GetZone(0).JustUniPressed())
+            if (touchControllerRef.GetStick(GameConstants.STICK_WALK).JustPressed() || touchControllerRef.GetZone(GameConstants.ZONE_AIM).JustUniPressed() || touchControllerRef.GetZone(GameConstants.ZONE_FIRE).JustUniPressed())
             {
                 bScreen7 = false;
                 Fader.Instance.FadeAndLoad((int)EScenes.SCENE_TUTORIAL, true);
