@@ -284,23 +284,23 @@ public class EnemyHealth : MonoBehaviour
       {
         // Adds a random offset to the first clip; it relies on ENEMYDIE1 to 4 being consecutive
         // enum values.
-        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_ENEMYDIE1 + Random.Range(0, 4));
+        EGameSfx sfx = EGameSfx.SOUND_SFX_ENEMYDIE1 + Random.Range(0, 4);
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
       else if (transform.root.tag.Equals("EnemySlime"))
       {
-        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_SLIMEDIE1 + Random.Range(0, 2));
+        EGameSfx sfx = EGameSfx.SOUND_SFX_SLIMEDIE1 + Random.Range(0, 2);
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
       else if (transform.root.tag.Equals("EnemyBat"))
       {
         // Range(0, 1) always returns 0, so only the first clip plays.
-        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_BATDIE1 + Random.Range(0, 1));
+        EGameSfx sfx = EGameSfx.SOUND_SFX_BATDIE1 + Random.Range(0, 1);
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
       else if (transform.root.tag.Equals("EnemySpider"))
       {
-        EGameSfx sfx = (EGameSfx)(EGameSfx.SOUND_SFX_SPIDERDIE1 + Random.Range(0, 1));
+        EGameSfx sfx = EGameSfx.SOUND_SFX_SPIDERDIE1 + Random.Range(0, 1);
         SoundManager.Instance.PlaySfxOneShot(sfx, 1);
       }
     }

@@ -426,7 +426,7 @@ public class GameController : MonoBehaviour
 
         // Weapon ids cycle through 2 to 7. For example, 7 increments to 8 and wraps to 2. A
         // primary gun id below 2 is left after the first switch and never comes back.
-        if(currWeapon >= 8)
+        if(currWeapon >= (int)EGuns.TOTAL_GUNS)
         {
             currWeapon = 2;
         }
@@ -505,10 +505,8 @@ public class GameController : MonoBehaviour
 
     void PlaySpawnSound(GameObject _obj)
     {
-        int randomNum = Random.Range(0, 10);
         // Random.Range(0, 10) gives 0 to 9, so about half of all spawns play a sound.
-        bool val = (randomNum < 5) ? true : false;
-        if (val)
+        if (Random.Range(0, 10) < 5)
         {
             if(PlayerPrefsPlus.Instance.GetBool(EKeys.KEY_SFX.ToString()))
             {
@@ -516,25 +514,25 @@ public class GameController : MonoBehaviour
                 // root.
                 if (_obj.transform.root.tag.Equals("EnemyZom"))
                 {
-                    // Zombie sounds are enum values 2 to 10, from 2 plus 0 to 8.
-                    EGameSfx _sound = (EGameSfx)(2 + Random.Range(0, 9));
+                    // Zombie sounds are the nine enemy voices.
+                    EGameSfx _sound = EGameSfx.SOUND_SFX_ENEMYVOICE1 + Random.Range(0, 9);
                     SoundManager.Instance.PlaySfxOneShot(_sound, 1f);
                 }
                 else if (_obj.transform.root.tag.Equals("EnemySlime"))
                 {
-                    // Slime uses values 24 or 25. Bat and spider below use 24 to 26, so all three
-                    // share the first two sounds.
-                    EGameSfx _sound = (EGameSfx)(24 + Random.Range(0, 2));
+                    // Slime uses its two spawn sounds. Bat and spider below use the next value too,
+                    // so all three share the first two sounds.
+                    EGameSfx _sound = EGameSfx.SOUND_SFX_SLIMESPAWN1 + Random.Range(0, 2);
                     SoundManager.Instance.PlaySfxOneShot(_sound, 1f);
                 }
                 else if (_obj.transform.root.tag.Equals("EnemyBat"))
                 {
-                    EGameSfx _sound = (EGameSfx)(24 + Random.Range(0, 3));
+                    EGameSfx _sound = EGameSfx.SOUND_SFX_SLIMESPAWN1 + Random.Range(0, 3);
                     SoundManager.Instance.PlaySfxOneShot(_sound, 1f);
                 }
                 else if (_obj.transform.root.tag.Equals("EnemySpider"))
                 {
-                    EGameSfx _sound = (EGameSfx)(24 + Random.Range(0, 3));
+                    EGameSfx _sound = EGameSfx.SOUND_SFX_SLIMESPAWN1 + Random.Range(0, 3);
                     SoundManager.Instance.PlaySfxOneShot(_sound, 1f);
                 }
             }

@@ -42,7 +42,7 @@ public class GameManager : MonoBehaviour {
 			Initialize();
 			// Int Range excludes its upper bound, so this picks 2 to 5 once per session;
 			// EGameMusic needs those values.
-			randMusic = 2 + UnityEngine.Random.Range(0, 4);
+			randMusic = (int)EGameMusic.SOUND_MUSIC_GAME1 + UnityEngine.Random.Range(0, 4);
 		}
 		else if(Instance != this) {
 			Destroy(gameObject);

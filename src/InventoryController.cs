@@ -233,7 +233,7 @@ public class InventoryController : MonoBehaviour
 		if (currGunIndex < 0)
 		{
 			// Wraps to the last of eight entries, indices 0 to 7.
-			currGunIndex = 7; 
+			currGunIndex = (int)EGuns.TOTAL_GUNS - 1; 
 		}
 		SetCurrentGun(currGunIndex);
 	}	
@@ -247,7 +247,7 @@ public class InventoryController : MonoBehaviour
 		
 		currGunIndex ++;
 		// Wraps back to the first entry after index 7.
-		if (currGunIndex >= 8)
+		if (currGunIndex >= (int)EGuns.TOTAL_GUNS)
 		{
 			currGunIndex = 0; 
 		}

@@ -410,7 +410,7 @@ public class MapController: MonoBehaviour
 		}
 		else if(currentDream > 3)
 		{
-			_scenetoAssign = 1 + Random.Range(0, 6);
+			_scenetoAssign = 1 + Random.Range(0, GameConstants.playableScenes);
 		}
 
 		LevelBase[] levelInfo = GameManager.Instance.LevelManagerRef.GetAllLevelInfo();
@@ -426,7 +426,7 @@ public class MapController: MonoBehaviour
 				}
 				else if(currentDream > 3)
 				{
-					_scenetoAssign = 1 + Random.Range(0, 6);
+					_scenetoAssign = 1 + Random.Range(0, GameConstants.playableScenes);
 				}
 				i = 0;
 			}
@@ -451,7 +451,7 @@ public class MapController: MonoBehaviour
 		
 		if(((currentDream % 5) == 0) && !isBossModeAvailable()) //boss level arrives every 5th dream
 		{
-			_modeToAssign = 2;
+			_modeToAssign = (int)ELevelMode.LEVEL_MODE_BOSSFIGHT;
 		}
 		else if(currentDream > 0 && currentDream <= 2)
 		{

@@ -68,7 +68,7 @@ public class PlayerExperience : MonoBehaviour
               
                 // Sqrt(314.15927) * 2 is about 35.45, so each level needs that much more than the
                 // last.
-                ExperienceRequiredForLevelUp = ExperienceRequiredForLevelUp + Mathf.Sqrt(314.15927f) * 2;
+                ExperienceRequiredForLevelUp = ExperienceRequiredForLevelUp + Mathf.Sqrt(Mathf.PI * 100f) * 2;
                 
                 // Only one level is gained per assignment; leftover overflow that still exceeds
                 // the new requirement levels again when SetSlider reassigns it.

@@ -46,7 +46,7 @@ public class PlayerHealth : MonoBehaviour
             int level = PlayerPrefsPlus.Instance.GetInt(EKeys.KEY_PLAYER_LEVEL.ToString());
             // Max health grows with saved level: about 17.72 per level, so level 0 gives 100 and
             // level 10 about 277.
-            Health = 100 + Mathf.Sqrt(314.15927f) * level;
+            Health = 100 + Mathf.Sqrt(Mathf.PI * 100f) * level;
             MaxHealth = Health;
             healthSlider.maxValue = MaxHealth;
             healthSlider.DOValue(healthSlider.maxValue, 0.15f);
@@ -80,7 +80,7 @@ public class PlayerHealth : MonoBehaviour
     {
         // Heal is Sqrt(MaxHealth * pi) * pi; with MaxHealth 100 that is about 55.7, capped at
         // MaxHealth.
-        float value = Mathf.Sqrt(MaxHealth * 3.1415927f) * 3.1415927f;
+        float value = Mathf.Sqrt(MaxHealth * Mathf.PI) * Mathf.PI;
         float tempHealth = Mathf.Clamp(Health + value, 0, MaxHealth);
         Health = tempHealth;
 

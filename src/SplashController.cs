@@ -15,7 +15,7 @@ public class SplashController : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         // -1 is the never-sleep setting, so the screen stays on during the splash.
-        Screen.sleepTimeout = -1;
+        Screen.sleepTimeout = SleepTimeout.NeverSleep;
         InAppManager.Instance.SplashControllerRef = this;
 
         if(InAppManager.Instance.SplashControllerRef == null)
