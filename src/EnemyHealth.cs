@@ -198,7 +198,7 @@ public class EnemyHealth : MonoBehaviour
       PlayerPrefsPlus.Instance.SetInt(EKeys.KEY_TOTAL_KILLS.ToString(), (totalKills + 1));
 
       // Player Experience
-      playerExperienceRef.ExperienceCurrent += 10;
+      playerExperienceRef.ExperienceCurrent += GameConstants.experience;
 
       // Event Death
       Death();
@@ -331,7 +331,7 @@ public class EnemyHealth : MonoBehaviour
   void ShowHealthBar()
   {
     healthSlider.gameObject.SetActive(true);
-    healthSlider.DOValue(Health, 0.15f);
+    healthSlider.DOValue(Health, GameConstants.animDuration);
     // Colour goes from red at zero to green at full, by the health's share of MaxHealth.
     healthFill.color = Color.Lerp(Color.red, Color.green, (Health / MaxHealth));
 

@@ -197,7 +197,7 @@ public class EnemyTutHealth : MonoBehaviour
 	private void ShowHealthBar()
 	{
 		healthSlider.gameObject.SetActive (true);
-		healthSlider.DOValue (Health, 0.15f);
+		healthSlider.DOValue (Health, GameConstants.animDuration);
 		// Colour goes from red at zero to green at full, by health over MaxHealth.
 		healthFill.color = Color.Lerp (Color.red, Color.green, Health/MaxHealth);
 		Invoke("HideHealthBar", 5f);

@@ -53,7 +53,7 @@ public class PlayerExperience : MonoBehaviour
             // Assigning this triggers the level-up check and saves, so setting it is never a plain
             // store.
             _experience = value;
-            experienceSlider.DOValue(_experience, 0.15f);
+            experienceSlider.DOValue(_experience, GameConstants.animDuration);
 
             // Strictly greater: landing exactly on the requirement does not level up.
             if (_experience > ExperienceRequiredForLevelUp)

@@ -49,7 +49,7 @@ public class PlayerHealth : MonoBehaviour
             Health = 100 + Mathf.Sqrt(Mathf.PI * 100f) * level;
             MaxHealth = Health;
             healthSlider.maxValue = MaxHealth;
-            healthSlider.DOValue(healthSlider.maxValue, 0.15f);
+            healthSlider.DOValue(healthSlider.maxValue, GameConstants.animDuration);
         }
 
         if (damageImage == null)
@@ -84,7 +84,7 @@ public class PlayerHealth : MonoBehaviour
         float tempHealth = Mathf.Clamp(Health + value, 0, MaxHealth);
         Health = tempHealth;
 
-        healthSlider.DOValue(tempHealth, 0.15f);
+        healthSlider.DOValue(tempHealth, GameConstants.animDuration);
     }
 
 
@@ -112,7 +112,7 @@ public class PlayerHealth : MonoBehaviour
 
         Health -= _damage;
        
-        healthSlider.DOValue(Health, 0.15f);
+        healthSlider.DOValue(Health, GameConstants.animDuration);
 
         // Fires on every hit once health is 0, so the death event and game over can repeat.
         if (Health <= 0)

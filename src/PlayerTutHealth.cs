@@ -35,7 +35,7 @@ public class PlayerTutHealth : MonoBehaviour {
             Health = 100 + Mathf.Sqrt(Mathf.PI * 100f) * playerLevel;
             MaxHealth = Health;
 			healthSlider.maxValue = MaxHealth;
-			healthSlider.DOValue (healthSlider.maxValue, 0.15f);
+			healthSlider.DOValue (healthSlider.maxValue, GameConstants.animDuration);
 		}
 		if (damageImage == null) {
 			Debug.LogError ("DamageImage is NULL");
@@ -65,7 +65,7 @@ public class PlayerTutHealth : MonoBehaviour {
 		float healVal = Mathf.Sqrt(MaxHealth * Mathf.PI) * Mathf.PI;
 		float newHealthRef = Mathf.Clamp(Health + healVal, 0f, MaxHealth);
 		Health = newHealthRef;
-		healthSlider.DOValue( newHealthRef, 0.15f);
+		healthSlider.DOValue( newHealthRef, GameConstants.animDuration);
 	}
 
     void Update()
@@ -87,7 +87,7 @@ public class PlayerTutHealth : MonoBehaviour {
     {
         damaged = true;
         Health -= _damage;
-        healthSlider.DOValue(Health, 0.15f);
+        healthSlider.DOValue(Health, GameConstants.animDuration);
         if (Health <= 0.0F)
         {
             // Raising OnDeathDetails runs OnDeath, which sets isDead. EnemyTutEventObserver checks
