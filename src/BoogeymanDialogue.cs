@@ -29,8 +29,7 @@ public class BoogeymanDialogue : MonoBehaviour {
 
 	void SetDialogue(int _index) 
     {
-        string data = dialogues[_index];
-        textPop.text = data;
+        textPop.text = dialogues[_index];
     }
 
 } // class

@@ -374,7 +374,7 @@ public class EnemyHealth : MonoBehaviour
     Opsive.ThirdPersonController.EventHandler.UnregisterEvent<float, Vector3, Vector3>(gameObject, "Damage", Damage);
   }
 
-  void ho()
+  void DestroySelf()
   {
     Destroy(gameObject);
   }

@@ -230,7 +230,7 @@ public class EnemyTutHealth : MonoBehaviour
 		EventHandler.UnregisterEvent<float, Vector3, Vector3>(gameObject, "Damage", Damage);
 	}
 
-    private void hw()
+    private void DestroySelf()
     {
         Destroy(gameObject);
     }

@@ -76,13 +76,13 @@ public class LevelManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Counts active levels among only the first _active entries. A value larger than the list
+    /// Counts active levels among only the first _missionCount entries. A value larger than the list
     /// length throws.
     /// </summary>
-    public int GetActiveMissions(int _active)
+    public int GetActiveMissions(int _missionCount)
     { 
         int result = 0;
-        for (int i = 0; i < _active; i++)
+        for (int i = 0; i < _missionCount; i++)
         {
             if (LevelAsset.LevelList[i].isActive)
             { 
@@ -131,11 +131,11 @@ public class LevelManager : MonoBehaviour {
     }
 
     /// <summary>
-    /// Indexes by array position, even though the parameter is named as a level id.
+    /// Indexes by array position, not by level id.
     /// </summary>
-    public EnemyBase GetEnemyInfo(int _levelId)
+    public EnemyBase GetEnemyInfo(int _index)
     {
-        return EnemyAsset.EnemyList[_levelId]; 
+        return EnemyAsset.EnemyList[_index]; 
     }
 
     public EnemyBase GetCurrentLevelEnemyInfo()

@@ -28,7 +28,6 @@ public class PlayerHUDLocator : MonoBehaviour
             angle = -angle;
         }
 
-        var localEulerAngles = playerTransform.localRotation.eulerAngles;
         // With a factor of deltaTime * 1 the marker eases toward the target each frame instead of
         // snapping.
         hudLocatorTransform.rotation = Quaternion.Slerp(hudLocatorTransform.rotation, Quaternion.Euler(0, 0, angle), Time.deltaTime * 1);

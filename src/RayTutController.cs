@@ -11,7 +11,7 @@ public class RayTutController : MonoBehaviour {
 		STATE_LOOK_AROUND,
 	};
 	private EState _state;
-    private int prevRandDamage = -1;
+    private int prevRandState = -1;
 
 	// Use this for initialization
 	void Start () 
@@ -22,7 +22,7 @@ public class RayTutController : MonoBehaviour {
 			return;
 		}
 		//set random state
-		RayState = SetRandState();
+		RayState = GetRandState();
 	}
 
 	private EState RayState
@@ -39,15 +39,15 @@ public class RayTutController : MonoBehaviour {
 	/// Picks 0–2 (maximum excluded) and rerolls until it differs from the last pick, so the same
 	/// idle never plays twice in a row.
 	/// </summary>
-	private EState SetRandState ()
+	private EState GetRandState ()
 	{
 		int num = Random.Range(0, 3);
         //Ensure that the new num is not the previous one
-        while (prevRandDamage == num)
+        while (prevRandState == num)
         {
             num = Random.Range(0, 3);
         }
-        prevRandDamage = num;
+        prevRandState = num;
 		Debug.Log("Idle: " + (EState)num);
 		return (EState)num;
 	}
@@ -57,7 +57,7 @@ public class RayTutController : MonoBehaviour {
     /// </summary>
     private void IdleOver()
     {
-        RayState = SetRandState();
+        RayState = GetRandState();
     }
 
 }

@@ -283,7 +283,7 @@ public class TutorialController : MonoBehaviour {
 
 	}
 
-    void hx()
+    void BeginLeftScreenStep()
 	{
 		bScreen1 = false;
 		bScreen2 = true;
